@@ -171,7 +171,7 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 		foreach ( Stud rStud in rStuds )
 		{
 			SnapAnchor rSnapAnchor = rStud.Anchor;
-			if ( rStud != rAccessoryStud && rStud.StudType == Stud.EStudType.Standard )
+			if ( rStud != rAccessoryStud && rStud.StudType == EStudType.Standard )
 			{
 				SnapAnchor rSnapOffset = new SnapAnchor( rSnapAnchor );
 				rSnapOffset.Offset( fBayOffset );

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Links an accessory to the dragging infos and constraints that place it.
+/// </summary>
+public class AccessoryDraggingController : MonoBehaviour {
+  public Accessory accessory;
+  public SurfaceDraggingInfos surfaceDraggingInfos;
+  public BayDraggingInfos bayDraggingInfos;
+  public GirtDraggingInfos girtDraggingInfos;
+  public InterGirtsAreasDraggingInfos interGirtsAreasDraggingInfos;
+  public DraggingConstraint_SnapAndParentOnRidgePole snapOnRidgePole;
+
+  public Accessory Accessory { get { return accessory; } }
+}

@@ -1,0 +1,4 @@
+public enum E2DSpaceAxis {
+  X,
+  Y
+}

@@ -1,0 +1,6 @@
+public enum EArrowDimensionType {
+  Width,
+  Height,
+  PositionX,
+  PositionY
+}

@@ -1,0 +1,5 @@
+public enum EDraggableObjectState {
+  OnIcon,
+  Dragging,
+  OnSurface
+}

@@ -1,0 +1,4 @@
+public enum EMode {
+  None,
+  Surface
+}

@@ -1,0 +1,6 @@
+public enum ESelectionHandleType {
+  Left,
+  Right,
+  Top,
+  Bottom
+}

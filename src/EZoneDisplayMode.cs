@@ -1,0 +1,9 @@
+/// <summary>
+/// Show is the default. Highlight draws in WallFramesRenderer's highlight colour. Hide draws
+/// nothing.
+/// </summary>
+public enum EZoneDisplayMode {
+  Show,
+  Highlight,
+  Hide
+}

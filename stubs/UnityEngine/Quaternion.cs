@@ -1,0 +1,225 @@
+// Stand-in for the Unity engine (not the engine itself): Quaternion, a rotation.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public struct Quaternion : IEquatable<Quaternion>
+    {
+        public const float kEpsilon = 1e-6f;
+
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+        public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
+        public static Quaternion operator *(Quaternion a, Quaternion b)
+        {
+            return new Quaternion(
+                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        }
+
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            // v + 2w(u x v) + 2u x (u x v), with u the vector part.
+            Vector3 f3U = new Vector3(q.x, q.y, q.z);
+            Vector3 f3T = 2f * Vector3.Cross(f3U, v);
+            return v + q.w * f3T + Vector3.Cross(f3U, f3T);
+        }
+
+        public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+
+        // Approximate, as in Unity: q and -q are different for ==.
+        public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 1f - kEpsilon; }
+        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
+
+        public static Quaternion Inverse(Quaternion q)
+        {
+            float fNorm = Dot(q, q);
+            if (fNorm <= 0f) return identity;
+            return new Quaternion(-q.x / fNorm, -q.y / fNorm, -q.z / fNorm, q.w / fNorm);
+        }
+
+        public static Quaternion Normalize(Quaternion q)
+        {
+            float fLength = (float)Math.Sqrt(Dot(q, q));
+            if (fLength < Mathf.Epsilon) return identity;
+            return new Quaternion(q.x / fLength, q.y / fLength, q.z / fLength, q.w / fLength);
+        }
+
+        public Quaternion normalized { get { return Normalize(this); } }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            Vector3 f3Axis = axis.normalized;
+            if (f3Axis == Vector3.zero) return identity;
+            double dHalf = angle * Mathf.Deg2Rad * 0.5;
+            float fSin = (float)Math.Sin(dHalf);
+            return new Quaternion(f3Axis.x * fSin, f3Axis.y * fSin, f3Axis.z * fSin, (float)Math.Cos(dHalf));
+        }
+
+        // Unity's order: around z first, then x, then y (in the parent's frame), i.e. qY * qX * qZ.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+        }
+
+        public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
+
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = Normalize(this);
+                double x = q.x, y = q.y, z = q.z, w = q.w;
+                // With R = Ry * Rx * Rz: m12 = -sin(x), m02 = sin(y)cos(x), m22 = cos(y)cos(x),
+                // m10 = cos(x)sin(z), m11 = cos(x)cos(z).
+                double m12 = 2.0 * (y * z - x * w);
+                double m02 = 2.0 * (x * z + y * w);
+                double m22 = 1.0 - 2.0 * (x * x + y * y);
+                double m10 = 2.0 * (x * y + z * w);
+                double m11 = 1.0 - 2.0 * (x * x + z * z);
+                double dCosX = Math.Sqrt(m10 * m10 + m11 * m11);
+                double dX = Math.Atan2(-m12, dCosX);
+                double dY, dZ;
+                if (dCosX > 1e-6)
+                {
+                    dY = Math.Atan2(m02, m22);
+                    dZ = Math.Atan2(m10, m11);
+                }
+                else
+                {
+                    // Gimbal lock: z is folded into y.
+                    double m00 = 1.0 - 2.0 * (y * y + z * z);
+                    double m20 = 2.0 * (x * z - y * w);
+                    dZ = 0.0;
+                    dY = Math.Atan2(-m20, m00);
+                }
+                const double dToDegrees = 180.0 / Math.PI;
+                return new Vector3(WrapDegrees(dX * dToDegrees), WrapDegrees(dY * dToDegrees), WrapDegrees(dZ * dToDegrees));
+            }
+            set { this = Euler(value); }
+        }
+
+        private static float WrapDegrees(double a_dAngle)
+        {
+            float fAngle = (float)(a_dAngle % 360.0);
+            if (fAngle < 0f) fAngle += 360f;
+            if (fAngle >= 360f) fAngle -= 360f;
+            return fAngle;
+        }
+
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float fDot = Math.Min(Math.Abs(Dot(Normalize(a), Normalize(b))), 1f);
+            return fDot > 1f - kEpsilon ? 0f : (float)Math.Acos(fDot) * 2f * Mathf.Rad2Deg;
+        }
+
+        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        {
+            Vector3 f3Forward = forward.normalized;
+            if (f3Forward == Vector3.zero) return identity;
+            Vector3 f3Right = Vector3.Cross(upwards, f3Forward);
+            if (f3Right.sqrMagnitude < 1e-12f)
+                return FromToRotation(Vector3.forward, f3Forward);
+            f3Right.Normalize();
+            Vector3 f3Up = Vector3.Cross(f3Forward, f3Right);
+            return FromBasis(f3Right, f3Up, f3Forward);
+        }
+
+        public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
+        {
+            Vector3 f3From = fromDirection.normalized;
+            Vector3 f3To = toDirection.normalized;
+            if (f3From == Vector3.zero || f3To == Vector3.zero) return identity;
+            float fDot = Mathf.Clamp(Vector3.Dot(f3From, f3To), -1f, 1f);
+            if (fDot > 1f - 1e-7f) return identity;
+            if (fDot < -1f + 1e-7f)
+            {
+                // Half turn around any axis perpendicular to the start direction.
+                Vector3 f3Axis = Vector3.Cross(Vector3.right, f3From);
+                if (f3Axis.sqrMagnitude < 1e-6f) f3Axis = Vector3.Cross(Vector3.up, f3From);
+                return AngleAxis(180f, f3Axis);
+            }
+            return AngleAxis((float)Math.Acos(fDot) * Mathf.Rad2Deg, Vector3.Cross(f3From, f3To));
+        }
+
+        // Rotation whose matrix has the given (orthonormal) columns.
+        internal static Quaternion FromBasis(Vector3 a_f3X, Vector3 a_f3Y, Vector3 a_f3Z)
+        {
+            float m00 = a_f3X.x, m10 = a_f3X.y, m20 = a_f3X.z;
+            float m01 = a_f3Y.x, m11 = a_f3Y.y, m21 = a_f3Y.z;
+            float m02 = a_f3Z.x, m12 = a_f3Z.y, m22 = a_f3Z.z;
+            float fTrace = m00 + m11 + m22;
+            Quaternion q;
+            if (fTrace > 0f)
+            {
+                float s = (float)Math.Sqrt(fTrace + 1f) * 2f;
+                q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
+            }
+            else if (m00 > m11 && m00 > m22)
+            {
+                float s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
+                q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+            }
+            else if (m11 > m22)
+            {
+                float s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
+                q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
+            }
+            else
+            {
+                float s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
+                q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
+            }
+            return Normalize(q);
+        }
+
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
+
+        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            float fDot = Dot(a, b);
+            if (fDot < 0f)
+            {
+                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+                fDot = -fDot;
+            }
+            if (fDot > 0.9995f) return LerpUnclamped(a, b, t);
+            double dTheta = Math.Acos(fDot);
+            double dSin = Math.Sin(dTheta);
+            float fA = (float)(Math.Sin((1.0 - t) * dTheta) / dSin);
+            float fB = (float)(Math.Sin(t * dTheta) / dSin);
+            return Normalize(new Quaternion(a.x * fA + b.x * fB, a.y * fA + b.y * fB, a.z * fA + b.z * fB, a.w * fA + b.w * fB));
+        }
+
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
+
+        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
+        }
+
+        public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
+        public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
+
+        public override string ToString() { return ToString("F5"); }
+
+        public string ToString(string format)
+        {
+            CultureInfo oCulture = CultureInfo.InvariantCulture;
+            return "(" + x.ToString(format, oCulture) + ", " + y.ToString(format, oCulture) + ", " + z.ToString(format, oCulture) + ", " + w.ToString(format, oCulture) + ")";
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine (not the engine itself): Shader, only a name.
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        private Shader() { }
+
+        // Every name is found in the stand-in.
+        public static Shader Find(string name)
+        {
+            Shader oShader = new Shader();
+            oShader.name = name;
+            return oShader;
+        }
+    }
+}
