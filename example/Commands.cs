@@ -17,6 +17,7 @@ public partial class Commands {
     m_oScene = a_oScene;
     m_oOutput = a_oOutput;
     m_oCommands["frames"] = a_sArgs => RunFrames(Int(a_sArgs, 1));
+    RegisterBuildingCommands();
   }
 
   public void Run(string a_sLine) {

@@ -79,6 +79,11 @@ namespace UnityEngine
         // Awake (and OnEnable) run at once when the object is active in the hierarchy.
         public Component AddComponent(Type componentType)
         {
+            if (m_bDestroyed)
+            {
+                Debug.LogError("AddComponent called on a destroyed game object.");
+                return null;
+            }
             if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
             {
                 Debug.LogError("AddComponent asking for invalid type " + componentType);

@@ -77,8 +77,10 @@ namespace UnityEngine
         {
             get
             {
-                Quaternion q = Normalize(this);
-                double x = q.x, y = q.y, z = q.z, w = q.w;
+                double x = this.x, y = this.y, z = this.z, w = this.w;
+                double dNorm = Math.Sqrt(x * x + y * y + z * z + w * w);
+                if (dNorm < 1e-12) return Vector3.zero;
+                x /= dNorm; y /= dNorm; z /= dNorm; w /= dNorm;
                 // With R = Ry * Rx * Rz: m12 = -sin(x), m02 = sin(y)cos(x), m22 = cos(y)cos(x),
                 // m10 = cos(x)sin(z), m11 = cos(x)cos(z).
                 double m12 = 2.0 * (y * z - x * w);
