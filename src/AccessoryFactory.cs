@@ -9,13 +9,11 @@ public class AccessoryFactory : MonoBehaviour {
   public static AccessoryFactory Instance { get { return ms_oInstance; } }
 
   /// <summary>
-  /// The prefab's root is inactive, as a prefab stands outside the scene; the copy is activated.
+  /// The copy is made at its icon, under a_rParent, and waits there to be dragged.
   /// </summary>
   public Accessory CreateAccessory(Accessory a_rAccessoryPrefab, Transform a_rParent) {
-    Accessory oAccessory = Instantiate(a_rAccessoryPrefab) as Accessory;
+    Accessory oAccessory = Instantiate(a_rAccessoryPrefab, a_rParent) as Accessory;
     oAccessory.name = a_rAccessoryPrefab.name;
-    oAccessory.transform.parent = a_rParent;
-    oAccessory.gameObject.SetActive(true);
     oAccessory.Initialize();
     return oAccessory;
   }

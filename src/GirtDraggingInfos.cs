@@ -92,7 +92,8 @@ public class GirtDraggingInfos : DraggingInfos
 		
 		oSnapMovement[ oSnapMovement.Count-1 ]	= fSnapMovement;
 		
-		// The comparison below is strict, so on equal movements the earlier candidate is kept.
+		// The smallest movement wins. The comparison below is strict, so on equal movements the
+		// earlier candidate is kept.
 		int		iFlagIndex				= 0;
 		float	fBestSnap				= Mathf.Infinity;
 		int		iFlagWithBestSnap		= -1;
@@ -104,7 +105,7 @@ public class GirtDraggingInfos : DraggingInfos
 			{
 				m_bMustBeSnapped		= true;
 
-				float	fSnapMovementNorm	= oSnapMovement[ iFlagIndex ];
+				float	fSnapMovementNorm	= Mathf.Abs( oSnapMovement[ iFlagIndex ] );
 				if( fSnapMovementNorm < fBestSnap ) 
 				{
 					fBestSnap				= fSnapMovementNorm;
@@ -125,7 +126,7 @@ public class GirtDraggingInfos : DraggingInfos
 		// one.
 		if( m_bMustBeSnapped == true ) 
 		{
-			m_fAttachementHeight += fBestSnap;
+			m_fAttachementHeight += oSnapMovement[ iFlagWithBestSnap ];
 			
 			// Add the girt to the list of girts to attach
 			float		fSnapMovementNorm;
