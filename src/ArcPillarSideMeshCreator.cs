@@ -33,7 +33,8 @@ public class ArcPillarSideMeshCreator : PillarMeshCreator
 
     /// <summary>
     /// Places the group at a_f3Position, turned by a_fAngle degrees around z, in the plane of the
-    /// pillar and the roof. The group is stretched across the pillar (its x) to the base width.
+    /// pillar and the roof. The group is stretched across the pillar (its x, from extern to intern,
+    /// into the building on both sides) to the base width; a positive angle raises its intern side.
     /// </summary>
     public void TransformPillarVertexGroup(BuildingArcPillarMesh.Dimensions a_rDimensions, EPillarVertexGroup a_ePillarVertexGroup, Vector3 a_f3Position, float a_fAngle)
     {

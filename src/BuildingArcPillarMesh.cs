@@ -78,7 +78,7 @@ public class BuildingArcPillarMesh : MonoBehaviour
     /// Corner under the eave at the top of the side wall: (0, Height, 0) on the left and
     /// (Width, RightHeight, 0) on the right.
     /// </summary>
-    public Vector3 GetPillarCorner(EArcPillarSide a_ePillarSide)
+    private Vector3 GetPillarCorner(EArcPillarSide a_ePillarSide)
     {
         BuildingShapeAndDimensions rBuildingShapeAndDimensions = BuildingShapeAndDimensions.Instance;
         if (a_ePillarSide == EArcPillarSide.Right)
@@ -91,25 +91,17 @@ public class BuildingArcPillarMesh : MonoBehaviour
     /// <summary>
     /// Angle of the roof above the pillar's corner, in radians, going from the corner into the
     /// building: positive when the roof rises. A double pitch roof rises from both corners. A single
-    /// pitch roof rises from the lower eave across to the higher one, so it goes down from the
-    /// higher corner. For example, a 10 degree single pitch with RightHeight above Height gives
-    /// 10 degrees on the left and -10 degrees on the right.
+    /// pitch roof rises from the left eave to the higher right one, so it goes down from the right
+    /// corner: a 10 degree single pitch gives 10 degrees on the left and -10 degrees on the right.
     /// </summary>
-    public float GetRoofAngleRad(EArcPillarSide a_ePillarSide)
+    private float GetRoofAngleRad(EArcPillarSide a_ePillarSide)
     {
         BuildingShapeAndDimensions rBuildingShapeAndDimensions = BuildingShapeAndDimensions.Instance;
         float fRoofAngleRad = rBuildingShapeAndDimensions.RoofSlope * Mathf.Deg2Rad;
-
-        if (rBuildingShapeAndDimensions.RoofType == ERoofType.SinglePitch)
+        if (rBuildingShapeAndDimensions.RoofType == ERoofType.SinglePitch && a_ePillarSide == EArcPillarSide.Right)
         {
-            bool bRightIsHigher = rBuildingShapeAndDimensions.RightHeight >= rBuildingShapeAndDimensions.Height;
-            bool bPillarIsHigher = (a_ePillarSide == EArcPillarSide.Right) == bRightIsHigher;
-            if (bPillarIsHigher)
-            {
-                fRoofAngleRad = -fRoofAngleRad;
-            }
+            fRoofAngleRad = -fRoofAngleRad;
         }
-
         return fRoofAngleRad;
     }
 
@@ -146,11 +138,12 @@ public class BuildingArcPillarMesh : MonoBehaviour
         // The base stands on the ground straight under the corner.
         Vector3 f3PillarBottom = new Vector3(f3PillarCorner.x, 0f, f3PillarCorner.z);
 
-        // The base's top follows the roof: its slope decrease angle is the roof angle, in degrees,
-        // as seen from this pillar.
+        // The base's top follows the roof: its slope decrease angle is how far, in degrees, the roof
+        // goes down from the corner into the building, the roof angle negated. The intern groups
+        // are turned by its negation, which raises their inner side as the roof rises.
         ArcPillarBaseMeshCreator rBaseMeshCreator = GetBaseMeshCreator(a_ePillarSide);
         rBaseMeshCreator.PillarSide = a_ePillarSide;
-        rBaseMeshCreator.UpdateBase(dimensions, f3PillarBottom + f3ExternDirection, f3PillarBottom + f3InternDirection, f3PillarCorner + f3ExternDirection, f3PillarCorner + f3InternDirection, fRoofAngleRad * Mathf.Rad2Deg);
+        rBaseMeshCreator.UpdateBase(dimensions, f3PillarBottom + f3ExternDirection, f3PillarBottom + f3InternDirection, f3PillarCorner + f3ExternDirection, f3PillarCorner + f3InternDirection, -fRoofAngleRad * Mathf.Rad2Deg);
 
         GetBarMeshCreator(a_ePillarSide).UpdateBar(dimensions, f3PillarCorner, fRoofAngleRad, a_ePillarSide);
     }

@@ -31,14 +31,6 @@ public class GroupedVertexMesh
     private List<Quaternion> m_oVertexGroupRotations = new List<Quaternion>();
     private List<Vector3> m_oVertexGroupScales = new List<Vector3>();
 
-    public Mesh WorkingMesh
-    {
-        get
-        {
-            return m_rWorkingMesh;
-        }
-    }
-
     public GroupedVertexMesh(Mesh a_rModelMesh, ChooseVertexGroupIndexFunction a_rChooseVertexGroupIndex, GetVertexGroupOriginFunction a_rGetVertexGroupOrigin, CreateWorkingMeshFromModelMesh a_rCreateWorkingMeshFromModelMesh)
     {
         m_rGetVertexGroupOrigin = a_rGetVertexGroupOrigin;
@@ -78,20 +70,12 @@ public class GroupedVertexMesh
 
     public Vector3 GetVertexGroupPosition(int a_iVertexGroupIndex)
     {
-        EnsureVertexGroup(a_iVertexGroupIndex);
         return m_oVertexGroupPositions[a_iVertexGroupIndex];
     }
 
     public Quaternion GetVertexGroupRotation(int a_iVertexGroupIndex)
     {
-        EnsureVertexGroup(a_iVertexGroupIndex);
         return m_oVertexGroupRotations[a_iVertexGroupIndex];
-    }
-
-    public Vector3 GetVertexGroupScale(int a_iVertexGroupIndex)
-    {
-        EnsureVertexGroup(a_iVertexGroupIndex);
-        return m_oVertexGroupScales[a_iVertexGroupIndex];
     }
 
     /// <summary>
@@ -124,11 +108,6 @@ public class GroupedVertexMesh
     /// </summary>
     private void EnsureVertexGroup(int a_iVertexGroupIndex)
     {
-        if (a_iVertexGroupIndex < 0)
-        {
-            throw new System.ArgumentOutOfRangeException("a_iVertexGroupIndex", a_iVertexGroupIndex, "A vertex group index cannot be negative.");
-        }
-
         while (m_oVertexGroupOrigins.Count <= a_iVertexGroupIndex)
         {
             Vector3 f3Origin = m_rGetVertexGroupOrigin(m_oVertexGroupOrigins.Count);

@@ -26,17 +26,6 @@ public class PillarMeshCreator
 
     protected GroupedVertexMesh m_rGroupedVertexMesh = null;
 
-    /// <summary>
-    /// The deformed mesh, in the coordinates the creator is given.
-    /// </summary>
-    public Mesh WorkingMesh
-    {
-        get
-        {
-            return m_rGroupedVertexMesh.WorkingMesh;
-        }
-    }
-
     public PillarMeshCreator()
     {
         m_rGroupedVertexMesh = new GroupedVertexMesh(CreatePlaceholderModelMesh(), new GroupedVertexMesh.ChooseVertexGroupIndexFunction(ChooseVertexGroupIndex), new GroupedVertexMesh.GetVertexGroupOriginFunction(GetVertexGroupOrigin), new GroupedVertexMesh.CreateWorkingMeshFromModelMesh(CreateWorkingMeshFromModelMesh));
@@ -57,15 +46,10 @@ public class PillarMeshCreator
         return m_rGroupedVertexMesh.GetVertexGroupRotation(GetVertexGroupIndex(a_ePillarVertexGroup));
     }
 
-    public Vector3 GetVertexGroupScale(EPillarVertexGroup a_ePillarVertexGroup)
-    {
-        return m_rGroupedVertexMesh.GetVertexGroupScale(GetVertexGroupIndex(a_ePillarVertexGroup));
-    }
-
     private Mesh CreatePlaceholderModelMesh()
     {
         Mesh rModelMesh = new Mesh();
-        rModelMesh.vertices = (Vector3[])ms_oVertexGroupOrigins.Clone();
+        rModelMesh.vertices = ms_oVertexGroupOrigins;
         return rModelMesh;
     }
 
@@ -78,8 +62,7 @@ public class PillarMeshCreator
         float fNearestSqrDistance = float.MaxValue;
         for (int iVertexGroupIndex = 0; iVertexGroupIndex < ms_oVertexGroupOrigins.Length; ++iVertexGroupIndex)
         {
-            Vector3 f3FromOrigin = a_f3Vertex - ms_oVertexGroupOrigins[iVertexGroupIndex];
-            float fSqrDistance = f3FromOrigin.x * f3FromOrigin.x + f3FromOrigin.y * f3FromOrigin.y + f3FromOrigin.z * f3FromOrigin.z;
+            float fSqrDistance = (a_f3Vertex - ms_oVertexGroupOrigins[iVertexGroupIndex]).sqrMagnitude;
             if (fSqrDistance < fNearestSqrDistance)
             {
                 fNearestSqrDistance = fSqrDistance;
