@@ -33,6 +33,7 @@ public static partial class SceneBuilder {
     BuildBuilding(oScene);
     BuildPricing(oScene);
     BuildAccessories(oScene);
+    BuildArcPillars(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }
