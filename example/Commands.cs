@@ -20,6 +20,7 @@ public partial class Commands {
     RegisterBuildingCommands();
     RegisterAccessoryCommands();
     RegisterArcPillarCommands();
+    RegisterScreensCommands();
   }
 
   public void Run(string a_sLine) {

@@ -12,7 +12,6 @@ public partial class Scene {
 
 public static partial class SceneBuilder {
   private static void BuildAccessories(Scene a_oScene) {
-    Add<ModeManager>("ModeManager");
     Add<AccessoryFactory>("AccessoryFactory");
     if (WallFramesRenderer.Instance == null) {
       Add<WallFramesRenderer>("WallFramesRenderer");

@@ -34,6 +34,7 @@ public static partial class SceneBuilder {
     BuildPricing(oScene);
     BuildAccessories(oScene);
     BuildArcPillars(oScene);
+    BuildScreens(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }
@@ -43,6 +44,7 @@ public static partial class SceneBuilder {
   }
 
   private static void BuildSettings(Scene a_oScene) {
+    a_oScene.modeManager = Add<ModeManager>("ModeManager");
     Add<StandardGirtsHeights>("StandardGirtsHeights");
     Add<Parameters_Girts>("Parameters_Girts");
     Add<Parameters_Columns>("Parameters_Columns");
