@@ -3,45 +3,13 @@ using UnityEngine;
 using Xunit;
 
 public class WindowTests {
-  private static void AssertAt(float a_fX, float a_fY, Accessory a_rAccessory) {
-    Assert.Equal(a_fX, a_rAccessory.transform.localPosition.x, 2);
-    Assert.Equal(a_fY, a_rAccessory.transform.localPosition.y, 2);
-  }
-
-  private static Accessory Named(TestScene a_oScene, string a_sName) {
-    return a_oScene.scene.accessories.Single(rAccessory => rAccessory != null && rAccessory.name == a_sName);
-  }
-
-  /// <summary>
-  /// A new window held at the pointer over (X, Y) of the edited surface, not released.
-  /// </summary>
-  private static Accessory Hold(TestScene a_oScene, string a_sType, float a_fX, float a_fY) {
-    Scene rScene = a_oScene.scene;
-    Accessory rAccessory = AccessoryFactory.Instance.CreateAccessory(rScene.prefabs[a_sType], rScene.iconAnchor);
-    EngineHost.RunFrame(0.03f);
-    MoveHeld(a_oScene, rAccessory, a_fX, a_fY, true);
-    return rAccessory;
-  }
-
-  private static void MoveHeld(TestScene a_oScene, Accessory a_rAccessory, float a_fX, float a_fY, bool a_bPress = false) {
-    Camera rCamera = a_oScene.scene.camera;
-    gkDraggingHandle rHandle = a_rAccessory.draggableObject.draggingHandle;
-    if (a_bPress) {
-      rHandle.Press(rCamera.WorldToScreenPoint(a_rAccessory.transform.position));
-    }
-    rHandle.MoveTo(rCamera.WorldToScreenPoint(ModeManager.Instance.EditedSurface.Origin.TransformPoint(new Vector2(a_fX, a_fY))));
-    for (int i = 0; i < 3; ++i) {
-      EngineHost.RunFrame(0.03f);
-    }
-  }
-
   [Fact]
   public void WindowDroppedNearAGirtSnapsAndHangsOnIt() {
     TestScene oScene = new TestScene();
     string sOutput = oScene.Run("edit left", "drop window 3.08 1.66");
-    Accessory rWindow = Named(oScene, "window1");
+    Accessory rWindow = oScene.Named("window1");
     // The bottom sits on the girt topped at 1.2, and the centre on the bay's middle.
-    AssertAt(3f, 1.7f, rWindow);
+    TestScene.AssertAt(3f, 1.7f, rWindow);
     Assert.Equal(EDraggableObjectState.OnSurface, rWindow.draggableObject.DraggableObjectState);
     BuildingSurface rLeft = oScene.scene.Surface(ESurface.Left);
     Assert.Contains(rWindow, rLeft.Accessories.GetAccessoryList());
@@ -54,14 +22,14 @@ public class WindowTests {
   public void RefusedDropsGoBack() {
     TestScene oScene = new TestScene();
     oScene.Run("brace 1", "edit right", "drop window 9 1.7");
-    Assert.Equal(EDraggableObjectState.OnIcon, Named(oScene, "window1").draggableObject.DraggableObjectState);
+    Assert.Equal(EDraggableObjectState.OnIcon, oScene.Named("window1").draggableObject.DraggableObjectState);
     oScene.Run("drop window 0.5 1.7");
-    Assert.Equal(EDraggableObjectState.OnIcon, Named(oScene, "window2").draggableObject.DraggableObjectState);
+    Assert.Equal(EDraggableObjectState.OnIcon, oScene.Named("window2").draggableObject.DraggableObjectState);
 
     oScene.Run("drop window 3 1.7", "drop window 15 1.7", "move window4 3.3 1.7");
-    Accessory rMoved = Named(oScene, "window4");
+    Accessory rMoved = oScene.Named("window4");
     // Over another window the moved one goes back to where it stood.
-    AssertAt(15f, 1.7f, rMoved);
+    TestScene.AssertAt(15f, 1.7f, rMoved);
     Assert.Equal(2, oScene.scene.Surface(ESurface.Right).Accessories.GetAccessoryList().Count);
   }
 
@@ -70,12 +38,12 @@ public class WindowTests {
     TestScene oScene = new TestScene();
     oScene.Run("edit left", "drop window 3 1.7");
     BuildingSurface rLeft = oScene.scene.Surface(ESurface.Left);
-    Accessory rHeld = Hold(oScene, "window", 3.2f, 1.7f);
+    Accessory rHeld = oScene.Hold("window", 3.2f, 1.7f);
     Assert.False(rHeld.GetComponent<CantDropOnStud>().IsPlacementValid(rLeft));
     Assert.False(rHeld.GetComponent<CantDropOnOtherAccessory>().IsPlacementValid(rLeft));
     Assert.False(rHeld.GetComponent<CantDropOnSurfaceForbiddenZone>().IsPlacementValid(rLeft));
     Assert.True(rHeld.GetComponent<CantDropOnGirt>().IsPlacementValid(rLeft));
-    MoveHeld(oScene, rHeld, 9f, 2f);
+    oScene.MoveHeld(rHeld, 9f, 2f);
     Assert.False(rHeld.GetComponent<CantDropOnGirt>().IsPlacementValid(rLeft));
     Assert.True(rHeld.GetComponent<CantDropOnStud>().IsPlacementValid(rLeft));
     Assert.True(rHeld.GetComponent<CantDropOnSurfaceForbiddenZone>().IsPlacementValid(rLeft));
@@ -85,28 +53,28 @@ public class WindowTests {
   public void EnterAndExitModes() {
     TestScene oScene = new TestScene();
     oScene.Run("edit front");
-    SurfaceDraggingInfos rInfos = Hold(oScene, "window", 3f, 1.7f).draggingController.surfaceDraggingInfos;
+    SurfaceDraggingInfos rInfos = oScene.Hold("window", 3f, 1.7f).draggingController.surfaceDraggingInfos;
     Assert.True(rInfos.IsOnSurface);
     // Centre out, some vertices in: still on the surface until all are out.
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), -0.3f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), -0.3f, 2.5f);
     Assert.True(rInfos.IsOnSurface);
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), -1f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), -1f, 2.5f);
     Assert.False(rInfos.IsOnSurface);
 
     rInfos.enterAndExitMode = SurfaceDraggingInfos.EEnterAndExitSurfaceMode.EnterWhenCenterInExitWhenCenterOut;
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), 0.2f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), 0.2f, 2.5f);
     Assert.True(rInfos.IsOnSurface);
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), -0.2f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), -0.2f, 2.5f);
     Assert.False(rInfos.IsOnSurface);
 
     rInfos.enterAndExitMode = SurfaceDraggingInfos.EEnterAndExitSurfaceMode.EnterWhenAllVertexInExitWhenAtLeastOneVertexOut;
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), 0.4f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), 0.4f, 2.5f);
     Assert.False(rInfos.IsOnSurface);
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), 3f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), 3f, 2.5f);
     Assert.True(rInfos.IsOnSurface);
 
     rInfos.enterAndExitMode = SurfaceDraggingInfos.EEnterAndExitSurfaceMode.AllwaysIn;
-    MoveHeld(oScene, rInfos.GetComponent<Accessory>(), -5f, 2.5f);
+    oScene.MoveHeld(rInfos.GetComponent<Accessory>(), -5f, 2.5f);
     Assert.True(rInfos.IsOnSurface);
   }
 
@@ -115,16 +83,16 @@ public class WindowTests {
     TestScene oScene = new TestScene();
     oScene.Run("edit left");
     // Area 1.2..2.3: its middle is 0.04 below, the girt at 2.3 is 0.01 above the window's top.
-    Accessory rWindow = Hold(oScene, "window", 3f, 1.79f);
+    Accessory rWindow = oScene.Hold("window", 3f, 1.79f);
     Assert.Equal(1.8f, rWindow.transform.localPosition.y, 3);
     Assert.False(rWindow.GetComponent<GirtDraggingInfos>().SnappedOnCenter);
     // Nearer the middle than any girt: the centre wins.
-    MoveHeld(oScene, rWindow, 3f, 1.73f);
+    oScene.MoveHeld(rWindow, 3f, 1.73f);
     Assert.Equal(1.75f, rWindow.transform.localPosition.y, 3);
     Assert.True(rWindow.GetComponent<GirtDraggingInfos>().SnappedOnCenter);
     // Another window's zone: the bottom sits on its top, out of reach of the girts and the middle.
     oScene.Run("drop window 9 1.7");
-    MoveHeld(oScene, rWindow, 3f, 2.77f);
+    oScene.MoveHeld(rWindow, 3f, 2.77f);
     Assert.Equal(2.7f, rWindow.transform.localPosition.y, 3);
   }
 
@@ -132,12 +100,12 @@ public class WindowTests {
   public void StudSnapChoosesBetweenCentreAndStuds() {
     TestScene oScene = new TestScene();
     oScene.Run("edit left", "drop window 1.5 1.7");
-    float fStudRight = Named(oScene, "window1").transform.localPosition.x + 0.6f + 0.1f;
+    float fStudRight = oScene.Named("window1").transform.localPosition.x + 0.6f + 0.1f;
     // Beside the other window's band, out of reach of the bay's middle at 3.
-    Accessory rWindow = Hold(oScene, "window", fStudRight + 0.68f, 1.7f);
+    Accessory rWindow = oScene.Hold("window", fStudRight + 0.68f, 1.7f);
     Assert.Equal(fStudRight + 0.7f, rWindow.transform.localPosition.x, 2);
     Assert.False(rWindow.GetComponent<StudDraggingInfos>().SnappedOnCenter);
-    MoveHeld(oScene, rWindow, 3.05f, 1.7f);
+    oScene.MoveHeld(rWindow, 3.05f, 1.7f);
     Assert.Equal(3f, rWindow.transform.localPosition.x, 3);
     Assert.True(rWindow.GetComponent<StudDraggingInfos>().SnappedOnCenter);
   }
