@@ -18,6 +18,7 @@ public partial class Commands {
     m_oOutput = a_oOutput;
     m_oCommands["frames"] = a_sArgs => RunFrames(Int(a_sArgs, 1));
     RegisterBuildingCommands();
+    RegisterFramesCommands();
   }
 
   public void Run(string a_sLine) {

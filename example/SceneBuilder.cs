@@ -32,6 +32,7 @@ public static partial class SceneBuilder {
     BuildSettings(oScene);
     BuildBuilding(oScene);
     BuildPricing(oScene);
+    BuildFrames(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }

@@ -1,11 +1,10 @@
 /// <summary>
-/// What a snap was made on. SnapValue: a single value moved onto a target. SnapRangeMin: the low
-/// end of a range moved onto the high edge of an anchor (or onto the low limit). SnapRangeMax: the
-/// high end of a range moved onto the low edge of an anchor (or onto the high limit).
+/// Which end of a range snapped. SnapRangeMin: the low end, onto the high edge of an anchor (or
+/// onto the low limit). SnapRangeMax: the high end, onto the low edge of an anchor (or onto the
+/// high limit). None: nothing snapped.
 /// </summary>
 public enum ESnapType {
   None,
-  SnapValue,
   SnapRangeMin,
   SnapRangeMax
 }

@@ -15,9 +15,4 @@ public class Girts {
     m_oGirts.Add(a_rGirt);
     m_oAnchors.Add(a_rGirt.Anchor);
   }
-
-  public void Clear() {
-    m_oGirts.Clear();
-    m_oAnchors.Clear();
-  }
 }

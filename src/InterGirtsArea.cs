@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The space of one bay between two heights: from the bottom of the bay to the first girt, between
 /// two girts, or from the last girt to the bay's outline. Bottom and Top are in bay coordinates;
@@ -37,7 +35,7 @@ public class InterGirtsArea {
   /// 1.4 to 2.6. A stud it already had here is replaced.
   /// </summary>
   public void Attach(Accessory a_rAccessory, float a_fCenter, float a_fWidth) {
-    float fHalfWidth = Mathf.Abs(a_fWidth) * 0.5f;
+    float fHalfWidth = a_fWidth * 0.5f;
     m_oStuds.AddStud(new Stud(a_rAccessory, new SnapAnchor(a_fCenter - fHalfWidth, a_fCenter + fHalfWidth), EStudType.Standard));
   }
 

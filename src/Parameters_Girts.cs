@@ -4,20 +4,14 @@ public class Parameters_Girts : MonoBehaviour {
   private static Parameters_Girts ms_oInstance;
 
   /// <summary>
-  /// The thickness of a girt an accessory hangs on. It is also the distance within which an
-  /// accessory's edge snaps onto a girt, a stud or a centre.
+  /// The thickness of a girt: a girt at height 1.2 spans 1.1 to 1.2. It is also the distance
+  /// within which an accessory's edge snaps onto a girt, a stud or a centre.
   /// </summary>
   public float attachedGirtThickness = 0.1f;
-
-  /// <summary>
-  /// The vertical thickness of a standard girt. A girt at height 1.2 spans 1.1 to 1.2.
-  /// </summary>
-  public float girtThickness = 0.1f;
 
   public static Parameters_Girts Instance { get { return ms_oInstance; } }
 
   public float AttachedGirtThickness { get { return attachedGirtThickness; } }
-  public float GirtThickness { get { return girtThickness; } }
 
   private void Awake() {
     if (ms_oInstance == null) {

@@ -32,8 +32,4 @@ public class SnapAnchor {
     m_fMin += a_fOffset;
     m_fMax += a_fOffset;
   }
-
-  public override string ToString() {
-    return m_fMin.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + ".." + m_fMax.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
-  }
 }

@@ -17,13 +17,9 @@ public static class SnapUtility {
   /// snaps onto 1.5. Otherwise the value comes back unchanged.
   /// </summary>
   public static bool Snap(float a_fValue, float a_fDistance, float a_fTarget, out float a_fSnappedValue) {
-    if (Mathf.Abs(a_fTarget - a_fValue) <= a_fDistance) {
-      a_fSnappedValue = a_fTarget;
-      return true;
-    }
-
-    a_fSnappedValue = a_fValue;
-    return false;
+    bool bSnapped = Mathf.Abs(a_fTarget - a_fValue) <= a_fDistance;
+    a_fSnappedValue = bSnapped ? a_fTarget : a_fValue;
+    return bSnapped;
   }
 
   /// <summary>
@@ -35,21 +31,17 @@ public static class SnapUtility {
   /// </summary>
   public static bool Snap(float a_fValue, float a_fDistance, List<float> a_oTargets, out float a_fSnappedValue, ESnapMode a_eSnapMode, float a_fTolerance) {
     a_fSnappedValue = a_fValue;
-
     bool bSnapped = false;
-    float fBestMovement = Mathf.Infinity;
-
-    if (a_oTargets != null) {
-      foreach (float fTarget in a_oTargets) {
-        float fMovement = fTarget - a_fValue;
-        if (IsReached(fMovement, a_fDistance, a_eSnapMode, a_fTolerance) && Mathf.Abs(fMovement) < fBestMovement) {
-          fBestMovement = Mathf.Abs(fMovement);
-          a_fSnappedValue = fTarget;
-          bSnapped = true;
-        }
+    foreach (float fTarget in a_oTargets) {
+      float fMovement = fTarget - a_fValue;
+      bool bReached = Mathf.Abs(fMovement) <= a_fDistance + a_fTolerance
+        && (a_eSnapMode != ESnapMode.Increasing || fMovement >= -a_fTolerance)
+        && (a_eSnapMode != ESnapMode.Decreasing || fMovement <= a_fTolerance);
+      if (bReached && (!bSnapped || Mathf.Abs(fMovement) < Mathf.Abs(a_fSnappedValue - a_fValue))) {
+        a_fSnappedValue = fTarget;
+        bSnapped = true;
       }
     }
-
     return bSnapped;
   }
 
@@ -58,14 +50,10 @@ public static class SnapUtility {
   /// </summary>
   public static bool Snap(float a_fValue, float a_fDistance, List<SnapAnchor> a_oAnchors, out float a_fSnappedValue, ESnapMode a_eSnapMode, float a_fTolerance) {
     List<float> oTargets = new List<float>();
-
-    if (a_oAnchors != null) {
-      foreach (SnapAnchor rAnchor in a_oAnchors) {
-        oTargets.Add(rAnchor.Min);
-        oTargets.Add(rAnchor.Max);
-      }
+    foreach (SnapAnchor rAnchor in a_oAnchors) {
+      oTargets.Add(rAnchor.Min);
+      oTargets.Add(rAnchor.Max);
     }
-
     return Snap(a_fValue, a_fDistance, oTargets, out a_fSnappedValue, a_eSnapMode, a_fTolerance);
   }
 
@@ -76,7 +64,6 @@ public static class SnapUtility {
   public static bool SnapRange(float a_fMin, float a_fMax, float a_fDistance, List<SnapAnchor> a_oAnchors, float a_fLimitMin, float a_fLimitMax, out SnapResult a_rResult) {
     SnapResult oResultMin;
     SnapResult oResultMax;
-
     return SnapRange(a_fMin, a_fMax, a_fDistance, a_oAnchors, a_fLimitMin, a_fLimitMax, out a_rResult, out oResultMin, out oResultMax);
   }
 
@@ -88,42 +75,27 @@ public static class SnapUtility {
   /// limits on a tie, and a_rResult is the end with the smaller movement, the low end on a tie.
   /// Example: girts 1.1 to 1.2 and 2.3 to 2.4, distance 0.1, limits 0 to 5: the range 1.23 to 2.23
   /// gives a low end -0.03 onto girt 0 (SnapRangeMin) and a high end +0.07 onto girt 1
-  /// (SnapRangeMax); the result is the low end's. Every result is a new object; an end that did
-  /// not snap has snapType None, anchorIndex -1 and no movement.
+  /// (SnapRangeMax); the result is the low end's. An end that did not snap has snapType None,
+  /// anchorIndex -1 and no movement.
   /// </summary>
   public static bool SnapRange(float a_fMin, float a_fMax, float a_fDistance, List<SnapAnchor> a_oAnchors, float a_fLimitMin, float a_fLimitMax, out SnapResult a_rResult, out SnapResult a_rResultMin, out SnapResult a_rResultMax) {
     a_rResultMin = new SnapResult();
     a_rResultMax = new SnapResult();
 
-    if (a_oAnchors != null) {
-      for (int iAnchor = 0; iAnchor < a_oAnchors.Count; ++iAnchor) {
-        SnapAnchor rAnchor = a_oAnchors[iAnchor];
-
-        TrySnapRangeEnd(rAnchor.Max - a_fMin, a_fMin, a_fMax, a_fDistance, a_fLimitMin, a_fLimitMax, ESnapType.SnapRangeMin, iAnchor, a_rResultMin);
-        TrySnapRangeEnd(rAnchor.Min - a_fMax, a_fMin, a_fMax, a_fDistance, a_fLimitMin, a_fLimitMax, ESnapType.SnapRangeMax, iAnchor, a_rResultMax);
-      }
+    // The limits come last, as the index past the anchors.
+    for (int iAnchor = 0; iAnchor <= a_oAnchors.Count; ++iAnchor) {
+      bool bLimit = iAnchor == a_oAnchors.Count;
+      int iAnchorIndex = bLimit ? -1 : iAnchor;
+      float fLowTarget = bLimit ? a_fLimitMin : a_oAnchors[iAnchor].Max;
+      float fHighTarget = bLimit ? a_fLimitMax : a_oAnchors[iAnchor].Min;
+      TrySnapRangeEnd(fLowTarget - a_fMin, a_fMin, a_fMax, a_fDistance, a_fLimitMin, a_fLimitMax, ESnapType.SnapRangeMin, iAnchorIndex, a_rResultMin);
+      TrySnapRangeEnd(fHighTarget - a_fMax, a_fMin, a_fMax, a_fDistance, a_fLimitMin, a_fLimitMax, ESnapType.SnapRangeMax, iAnchorIndex, a_rResultMax);
     }
 
-    TrySnapRangeEnd(a_fLimitMin - a_fMin, a_fMin, a_fMax, a_fDistance, a_fLimitMin, a_fLimitMax, ESnapType.SnapRangeMin, -1, a_rResultMin);
-    TrySnapRangeEnd(a_fLimitMax - a_fMax, a_fMin, a_fMax, a_fDistance, a_fLimitMin, a_fLimitMax, ESnapType.SnapRangeMax, -1, a_rResultMax);
-
-    SnapResult rBest = null;
-    if (a_rResultMin.snapType != ESnapType.None) {
-      rBest = a_rResultMin;
-    }
-    if (a_rResultMax.snapType != ESnapType.None && (rBest == null || Mathf.Abs(a_rResultMax.snapMovement) < Mathf.Abs(rBest.snapMovement))) {
-      rBest = a_rResultMax;
-    }
-
-    a_rResult = new SnapResult();
-    if (rBest != null) {
-      a_rResult.snapMovement = rBest.snapMovement;
-      a_rResult.snapType = rBest.snapType;
-      a_rResult.anchorIndex = rBest.anchorIndex;
-      return true;
-    }
-
-    return false;
+    bool bMaxWins = a_rResultMax.snapType != ESnapType.None
+      && (a_rResultMin.snapType == ESnapType.None || Mathf.Abs(a_rResultMax.snapMovement) < Mathf.Abs(a_rResultMin.snapMovement));
+    a_rResult = bMaxWins ? a_rResultMax : a_rResultMin;
+    return a_rResult.snapType != ESnapType.None;
   }
 
   /// <summary>
@@ -131,32 +103,7 @@ public static class SnapUtility {
   /// and bounds 0.7 to 9.3, all three are kept; with bounds 4 to 6, only 5.
   /// </summary>
   public static List<float> GetValidSnapValues(List<float> a_oValues, float a_fMin, float a_fMax) {
-    List<float> oValidValues = new List<float>();
-
-    if (a_oValues != null) {
-      foreach (float fValue in a_oValues) {
-        if (fValue >= a_fMin && fValue <= a_fMax) {
-          oValidValues.Add(fValue);
-        }
-      }
-    }
-
-    return oValidValues;
-  }
-
-  private static bool IsReached(float a_fMovement, float a_fDistance, ESnapMode a_eSnapMode, float a_fTolerance) {
-    if (Mathf.Abs(a_fMovement) > a_fDistance + a_fTolerance) {
-      return false;
-    }
-
-    switch (a_eSnapMode) {
-      case ESnapMode.Increasing:
-        return a_fMovement >= -a_fTolerance;
-      case ESnapMode.Decreasing:
-        return a_fMovement <= a_fTolerance;
-      default:
-        return true;
-    }
+    return a_oValues.FindAll(fValue => fValue >= a_fMin && fValue <= a_fMax);
   }
 
   /// <summary>
@@ -164,18 +111,11 @@ public static class SnapUtility {
   /// the limits and is strictly smaller than the one already kept.
   /// </summary>
   private static void TrySnapRangeEnd(float a_fMovement, float a_fMin, float a_fMax, float a_fDistance, float a_fLimitMin, float a_fLimitMax, ESnapType a_eSnapType, int a_iAnchorIndex, SnapResult a_rResult) {
-    if (Mathf.Abs(a_fMovement) > a_fDistance) {
+    if (Mathf.Abs(a_fMovement) > a_fDistance
+        || a_fMin + a_fMovement < a_fLimitMin - mc_fLimitTolerance || a_fMax + a_fMovement > a_fLimitMax + mc_fLimitTolerance
+        || (a_rResult.snapType != ESnapType.None && Mathf.Abs(a_fMovement) >= Mathf.Abs(a_rResult.snapMovement))) {
       return;
     }
-
-    if (a_fMin + a_fMovement < a_fLimitMin - mc_fLimitTolerance || a_fMax + a_fMovement > a_fLimitMax + mc_fLimitTolerance) {
-      return;
-    }
-
-    if (a_rResult.snapType != ESnapType.None && Mathf.Abs(a_fMovement) >= Mathf.Abs(a_rResult.snapMovement)) {
-      return;
-    }
-
     a_rResult.snapMovement = a_fMovement;
     a_rResult.snapType = a_eSnapType;
     a_rResult.anchorIndex = a_iAnchorIndex;

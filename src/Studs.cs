@@ -17,42 +17,22 @@ public class Studs {
   /// </summary>
   public void AddStud(Stud a_rStud) {
     RemoveStud(a_rStud.Accessory);
-
     m_oStuds.Add(a_rStud);
     m_oAnchors.Add(a_rStud.Anchor);
   }
 
-  /// <summary>
-  /// False when the accessory has no stud here.
-  /// </summary>
-  public bool RemoveStud(Accessory a_rAccessory) {
-    int iIndex = IndexOf(a_rAccessory);
-    if (iIndex < 0) {
-      return false;
+  public void RemoveStud(Accessory a_rAccessory) {
+    Stud rStud = GetStud(a_rAccessory);
+    if (rStud != null) {
+      m_oStuds.Remove(rStud);
+      m_oAnchors.Remove(rStud.Anchor);
     }
-
-    m_oStuds.RemoveAt(iIndex);
-    m_oAnchors.RemoveAt(iIndex);
-    return true;
   }
 
   /// <summary>
   /// Null when the accessory has no stud here.
   /// </summary>
   public Stud GetStud(Accessory a_rAccessory) {
-    int iIndex = IndexOf(a_rAccessory);
-    if (iIndex < 0) {
-      return null;
-    }
-    return m_oStuds[iIndex];
-  }
-
-  private int IndexOf(Accessory a_rAccessory) {
-    for (int iIndex = 0; iIndex < m_oStuds.Count; ++iIndex) {
-      if (ReferenceEquals(m_oStuds[iIndex].Accessory, a_rAccessory)) {
-        return iIndex;
-      }
-    }
-    return -1;
+    return m_oStuds.Find(rStud => ReferenceEquals(rStud.Accessory, a_rAccessory));
   }
 }
