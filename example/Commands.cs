@@ -21,6 +21,7 @@ public partial class Commands {
     RegisterAccessoryCommands();
     RegisterArcPillarCommands();
     RegisterScreensCommands();
+    RegisterFramesCommands();
   }
 
   public void Run(string a_sLine) {

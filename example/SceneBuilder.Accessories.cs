@@ -13,9 +13,6 @@ public partial class Scene {
 public static partial class SceneBuilder {
   private static void BuildAccessories(Scene a_oScene) {
     Add<AccessoryFactory>("AccessoryFactory");
-    if (WallFramesRenderer.Instance == null) {
-      Add<WallFramesRenderer>("WallFramesRenderer");
-    }
     Parameters_Accessories rParameters = Add<Parameters_Accessories>("Parameters_Accessories");
     rParameters.accessoriesParameters.Add(AccessoryType("window", 0.6f, 3f, 0.6f, 2f));
 
