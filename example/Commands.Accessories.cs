@@ -116,9 +116,9 @@ public partial class Commands {
     if (rController.bayDraggingInfos != null && rController.bayDraggingInfos.Bay != null) {
       BuildingSurfaceBay rBay = rController.bayDraggingInfos.Bay;
       sText += ", bay " + rSurface0.Bays.BayList.IndexOf(rBay);
-      InterGirtsAreaDraggingInfos rAreaInfos = a_rAccessory.GetComponent<InterGirtsAreaDraggingInfos>();
-      if (rAreaInfos != null && rAreaInfos.InterGirtsArea != null) {
-        sText += ", area " + F(rAreaInfos.InterGirtsArea.Bottom) + ".." + F(rAreaInfos.InterGirtsArea.Top);
+      InterGirtsArea rArea = rController.InterGirtsArea;
+      if (rArea != null) {
+        sText += ", area " + F(rArea.Bottom) + ".." + F(rArea.Top);
       }
       List<string> oGirts = new List<string>();
       Girts rGirts = WallFrames.Instance.GetGirts(rSurface0, rBay);

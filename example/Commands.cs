@@ -19,6 +19,7 @@ public partial class Commands {
     m_oCommands["frames"] = a_sArgs => RunFrames(Int(a_sArgs, 1));
     RegisterBuildingCommands();
     RegisterAccessoryCommands();
+    RegisterHandleCommands();
     RegisterArcPillarCommands();
     RegisterScreensCommands();
     RegisterFramesCommands();

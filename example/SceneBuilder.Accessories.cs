@@ -128,6 +128,7 @@ public static partial class SceneBuilder {
     rController.bayDraggingInfos = rBay;
     InterGirtsAreaDraggingInfos rArea = AddInfos<InterGirtsAreaDraggingInfos>(rWindow);
     rArea.bayDraggingInfo = rBay;
+    rController.interGirtsAreaDraggingInfos = rArea;
     GirtDraggingInfos rGirt = AddInfos<GirtDraggingInfos>(rWindow);
     rGirt.bayDaggingInfos = rBay;
     rGirt.interGirtsAreaDraggingInfos = rArea;

@@ -33,6 +33,7 @@ public static partial class SceneBuilder {
     BuildBuilding(oScene);
     BuildPricing(oScene);
     BuildAccessories(oScene);
+    BuildHandles(oScene);
     BuildArcPillars(oScene);
     BuildScreens(oScene);
     BuildFrames(oScene);

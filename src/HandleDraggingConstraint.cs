@@ -15,12 +15,7 @@ public abstract class HandleDraggingConstraint : MonoBehaviour {
   public BuildingSurface Surface { get { return SelectedAccessory.draggingController.surfaceDraggingInfos.Surface; } }
   public BuildingSurfaceBay Bay { get { return SelectedAccessory.draggingController.bayDraggingInfos.Bay; } }
 
-  public InterGirtsArea InterGirtsArea {
-    get {
-      InterGirtsAreaDraggingInfos rInfos = SelectedAccessory.GetComponentInChildren<InterGirtsAreaDraggingInfos>(true);
-      return rInfos == null ? null : rInfos.InterGirtsArea;
-    }
-  }
+  public InterGirtsArea InterGirtsArea { get { return SelectedAccessory.draggingController.InterGirtsArea; } }
 
   public List<InterGirtsArea> BaysInterGirtsAreaList { get { return SelectedAccessory.draggingController.interGirtsAreasDraggingInfos.BaysInterGirtsAreaList; } }
 }
