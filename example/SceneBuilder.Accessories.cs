@@ -170,6 +170,7 @@ public static partial class SceneBuilder {
     AddValidator<CantDropOnOtherAccessory>(rDropValidators);
     AddValidator<CantDropOnSurfaceForbiddenZone>(rDropValidators);
     AddValidityAndDisplay(rWindow);
+    AddRendering(rWindow);
     return rWindow;
   }
 }
