@@ -23,6 +23,7 @@ public partial class Commands {
     RegisterArcPillarCommands();
     RegisterScreensCommands();
     RegisterFramesCommands();
+    RegisterAccessoryRenderingCommands();
   }
 
   public void Run(string a_sLine) {

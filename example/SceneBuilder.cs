@@ -37,6 +37,7 @@ public static partial class SceneBuilder {
     BuildArcPillars(oScene);
     BuildScreens(oScene);
     BuildFrames(oScene);
+    BuildWindowRows(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }
