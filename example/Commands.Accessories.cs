@@ -66,7 +66,7 @@ public partial class Commands {
     BuildingSurface rSurface = EditedSurface();
     Vector2 f2Target = new Vector2(Float(a_sArgs, 2), Float(a_sArgs, 3));
     Accessory rAccessory = AccessoryFactory.Instance.CreateAccessory(rPrefab, m_oScene.iconAnchor);
-    rAccessory.name = a_sArgs[1] + (m_oScene.accessories.Count(rItem => rItem != null && rItem.name.StartsWith(a_sArgs[1])) + 1);
+    rAccessory.name = a_sArgs[1] + (m_oScene.accessories.Count(rItem => rItem.name.StartsWith(a_sArgs[1])) + 1);
     m_oScene.accessories.Add(rAccessory);
     RunFrames(1);
     Drag(rAccessory, rSurface, f2Target);
@@ -77,15 +77,15 @@ public partial class Commands {
   }
 
   /// <summary>
-  /// The pointer presses the accessory where the camera sees it, moves in steps to the point of the
-  /// surface, and releases it there.
+  /// The pointer presses the accessory where the camera sees it (unless it already holds it), moves
+  /// in steps to the point of the surface, and releases it there.
   /// </summary>
   public void Drag(Accessory a_rAccessory, BuildingSurface a_rSurface, Vector2 a_f2Target) {
     Camera rCamera = m_oScene.camera;
     gkDraggingHandle rHandle = a_rAccessory.draggableObject.draggingHandle;
     Vector2 f2From = rCamera.WorldToScreenPoint(a_rAccessory.transform.position);
     Vector2 f2To = rCamera.WorldToScreenPoint(a_rSurface.Origin.TransformPoint(a_f2Target));
-    if (!rHandle.Press(f2From)) {
+    if (!rHandle.IsDragging && !rHandle.Press(f2From)) {
       throw new CommandException(a_rAccessory.name + " cannot be dragged now");
     }
     for (int i = 1; i <= mc_iDragSteps; ++i) {

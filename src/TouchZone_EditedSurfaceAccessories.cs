@@ -12,6 +12,8 @@ public class TouchZone_EditedSurfaceAccessories : MonoBehaviour {
   /// Only an accessory on the edited surface counts as touched.
   /// </summary>
   public void Touch(Accessory a_rAccessory) {
-    throw new System.NotImplementedException();
+    if (a_rAccessory.Surfaces.Contains(ModeManager.Instance.EditedSurface)) {
+      m_rLastTouchedAccessory = a_rAccessory;
+    }
   }
 }
