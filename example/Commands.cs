@@ -24,6 +24,7 @@ public partial class Commands {
     RegisterScreensCommands();
     RegisterFramesCommands();
     RegisterAccessoryRenderingCommands();
+    RegisterDeleteDuplicateCommands();
   }
 
   public void Run(string a_sLine) {

@@ -38,6 +38,7 @@ public static partial class SceneBuilder {
     BuildScreens(oScene);
     BuildFrames(oScene);
     BuildWindowRows(oScene);
+    BuildDeleteDuplicate(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }
