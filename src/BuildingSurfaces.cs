@@ -84,7 +84,13 @@ public class BuildingSurfaces : MonoBehaviour {
     m_bListeningToDimensions = false;
   }
 
+  /// <summary>
+  /// The accessories placed on the old shape go with it.
+  /// </summary>
   private void OnDimensionsChange() {
+    foreach (BuildingSurface rSurface in m_oAllSurfaces) {
+      rSurface.Accessories.RemoveAllAccessories();
+    }
     UpdateSurfaces();
     InitializeWallFrames();
   }

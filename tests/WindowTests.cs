@@ -34,6 +34,14 @@ public class WindowTests {
   }
 
   [Fact]
+  public void ABuildingChangeRemovesTheAccessories() {
+    TestScene oScene = new TestScene();
+    oScene.Run("edit left", "drop window 3 1.7", "building width 16");
+    Assert.True(oScene.scene.accessories[0] == null);
+    Assert.Empty(oScene.scene.Surface(ESurface.Left).Accessories.GetAccessoryList());
+  }
+
+  [Fact]
   public void EachValidatorRefuses() {
     TestScene oScene = new TestScene();
     oScene.Run("edit left", "drop window 3 1.7");
