@@ -35,6 +35,7 @@ public static partial class SceneBuilder {
     BuildAccessories(oScene);
     BuildArcPillars(oScene);
     BuildScreens(oScene);
+    BuildSurfaceMode(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }
