@@ -25,6 +25,7 @@ public partial class Commands {
     RegisterFramesCommands();
     RegisterAccessoryRenderingCommands();
     RegisterDeleteDuplicateCommands();
+    RegisterSurfaceModeCommands();
   }
 
   public void Run(string a_sLine) {

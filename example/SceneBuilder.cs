@@ -39,6 +39,7 @@ public static partial class SceneBuilder {
     BuildFrames(oScene);
     BuildWindowRows(oScene);
     BuildDeleteDuplicate(oScene);
+    BuildSurfaceMode(oScene);
     EngineHost.RunFrame(0f);
     return oScene;
   }
