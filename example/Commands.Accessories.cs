@@ -92,7 +92,7 @@ public partial class Commands {
       rHandle.MoveTo(Vector2.Lerp(f2From, f2To, (float)i / mc_iDragSteps));
       RunFrames(1);
     }
-    bool bValid = a_rAccessory.IsPlacementValid(a_rAccessory.draggingController.surfaceDraggingInfos.Surface);
+    bool bValid = a_rAccessory.draggingController.surfaceDraggingInfos.IsOnSurface && a_rAccessory.IsPlacementValid(a_rAccessory.draggingController.surfaceDraggingInfos.Surface);
     rHandle.Release();
     RunFrames(1);
     m_oOutput.WriteLine(a_rAccessory.name + ": " + (bValid ? "dropped" : "refused") + ", " + Describe(a_rAccessory));

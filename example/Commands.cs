@@ -21,6 +21,7 @@ public partial class Commands {
     RegisterAccessoryCommands();
     RegisterArcPillarCommands();
     RegisterScreensCommands();
+    RegisterRoofCommands();
   }
 
   public void Run(string a_sLine) {

@@ -28,6 +28,7 @@ public static partial class SceneBuilder {
     GameObject oPrefabs = new GameObject("Prefabs");
     oPrefabs.SetActive(false);
     a_oScene.prefabs["window"] = BuildWindow(a_oScene, oPrefabs.transform);
+    BuildRoofAccessories(a_oScene, oPrefabs.transform);
   }
 
   private static AccessoryParameters AccessoryType(string a_sName, float a_fMinWidth, float a_fMaxWidth, float a_fMinHeight, float a_fMaxHeight) {
