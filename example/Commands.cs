@@ -26,6 +26,7 @@ public partial class Commands {
     RegisterAccessoryRenderingCommands();
     RegisterDeleteDuplicateCommands();
     RegisterSurfaceModeCommands();
+    RegisterRoofCommands();
   }
 
   public void Run(string a_sLine) {

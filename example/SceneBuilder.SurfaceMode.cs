@@ -14,7 +14,7 @@ public partial class Scene {
 public static partial class SceneBuilder {
   // The toolbar's groups: a name, then the prefabs' names; a name with no prefab is left out.
   private static readonly string[][] ms_sWallGroups = { new[] { "Openings", "window", "door" } };
-  private static readonly string[][] ms_sRoofGroups = { new[] { "Roof", "skylight" }, new[] { "Ridge", "ridge" } };
+  private static readonly string[][] ms_sRoofGroups = { new[] { "Roof", "skylight", "vent" }, new[] { "Ridge", "ridgevent" } };
   // The view point of the first surface: square in front of its centre, this far.
   private const float mc_fViewDistance = 6f;
 
