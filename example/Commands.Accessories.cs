@@ -129,6 +129,12 @@ public partial class Commands {
       }
       sText += ", girts [" + string.Join(" ", oGirts) + "]";
     }
+    BaysDraggingInfos rBays = a_rAccessory.GetComponent<BaysDraggingInfos>();
+    if (rBays != null) {
+      List<BuildingSurfaceBay> rBayList = rSurface0.Bays.BayList;
+      sText += ", bays [" + string.Join(" ", rBays.Bays.Select(rBay => rBayList.IndexOf(rBay))) + "], areas ["
+        + string.Join(" ", rController.interGirtsAreasDraggingInfos.InterGirtsAreaList.Select(rArea => rBayList.IndexOf(rArea.Bay) + ":" + F(rArea.Bottom) + ".." + F(rArea.Top))) + "]";
+    }
     return sText + ", " + (a_rAccessory.IsPlacementValid(rSurface0) ? "valid" : "invalid");
   }
 }

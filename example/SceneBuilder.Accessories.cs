@@ -18,6 +18,7 @@ public static partial class SceneBuilder {
     }
     Parameters_Accessories rParameters = Add<Parameters_Accessories>("Parameters_Accessories");
     rParameters.accessoriesParameters.Add(AccessoryType("window", 0.6f, 3f, 0.6f, 2f));
+    rParameters.accessoriesParameters.Add(AccessoryType("door", 1f, 6f, 2f, 4f));
 
     a_oScene.camera = Add<Camera>("Camera");
     // Where a new accessory waits before it is dragged: low in the view, two metres away.
@@ -28,6 +29,7 @@ public static partial class SceneBuilder {
     GameObject oPrefabs = new GameObject("Prefabs");
     oPrefabs.SetActive(false);
     a_oScene.prefabs["window"] = BuildWindow(a_oScene, oPrefabs.transform);
+    a_oScene.prefabs["door"] = BuildDoor(a_oScene, oPrefabs.transform);
   }
 
   private static AccessoryParameters AccessoryType(string a_sName, float a_fMinWidth, float a_fMaxWidth, float a_fMinHeight, float a_fMaxHeight) {
