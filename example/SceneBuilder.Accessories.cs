@@ -15,7 +15,11 @@ public static partial class SceneBuilder {
     Add<AccessoryFactory>("AccessoryFactory");
     Parameters_Accessories rParameters = Add<Parameters_Accessories>("Parameters_Accessories");
     rParameters.accessoriesParameters.Add(AccessoryType("window", 0.6f, 3f, 0.6f, 2f));
-    rParameters.accessoriesParameters.Add(AccessoryType("door", 1f, 6f, 2f, 4f));
+    AccessoryParameters oDoor = AccessoryType("door", 1f, 6f, 2f, 4f);
+    // A door's standard widths, each with its height.
+    oDoor.width.valuesList.AddRange(new[] { 1f, 2f, 3f, 4f });
+    oDoor.height.valuesList.AddRange(new[] { 2f, 2.05f, 2.1f, 2.4f });
+    rParameters.accessoriesParameters.Add(oDoor);
 
     a_oScene.camera = Add<Camera>("Camera");
     // Where a new accessory waits before it is dragged: low in the view, two metres away.

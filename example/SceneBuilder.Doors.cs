@@ -41,6 +41,10 @@ public static partial class SceneBuilder {
     rZone.accessoryDraggingController = rController;
     rZone.surfaceDragger = rSurfaceDragger;
 
+    DraggingConstraint_LinkDimensionList rLink = rDoor.gameObject.AddComponent<DraggingConstraint_LinkDimensionList>();
+    rLink.accessoryDraggingController = rController;
+    rLink.surfaceDraggingInfos = rSurfaceDragger;
+
     DropValidators rDropValidators = AddDropValidators(rDoor);
     AddValidator<CantDropOnSurfaceStuds>(rDropValidators);
     AddValidator<CantDropOnSurfaceForbiddenZone>(rDropValidators);

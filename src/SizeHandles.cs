@@ -20,10 +20,18 @@ public class SizeHandles : MonoBehaviour {
   }
 
   /// <summary>
-  /// Around the accessory's centre, as far as its bay's studs, zones and outline allow.
+  /// Around the accessory's centre, as far as its bay's studs, zones and outline allow; across bays,
+  /// as far as the surface's outline allows.
   /// </summary>
   public void SetWidth(float a_fWidth) {
-    m_rSelectedAccessory.size.Width = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedSize(a_fWidth, m_rSelectedAccessory, Bay, InterGirtsArea);
+    if (IsAcrossBays) {
+      float fLeft, fRight;
+      HandleDraggingConstraint_SnapOnSurfaceStuds.GetWidthBounds(m_rSelectedAccessory, Surface, out fLeft, out fRight);
+      float fX = m_rSelectedAccessory.transform.localPosition.x;
+      m_rSelectedAccessory.size.Width = Mathf.Min(a_fWidth, 2f * Mathf.Min(fX - fLeft, fRight - fX));
+    } else {
+      m_rSelectedAccessory.size.Width = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedSize(a_fWidth, m_rSelectedAccessory, Bay, InterGirtsArea);
+    }
   }
 
   /// <summary>
@@ -44,19 +52,26 @@ public class SizeHandles : MonoBehaviour {
   }
 
   /// <summary>
-  /// The left side, in the surface's frame, moves to the typed value as far as the bay allows.
+  /// The left side, in the surface's frame, moves to the typed value as far as the bay allows, or
+  /// across bays the surface's outline.
   /// </summary>
   public void SetPositionX(float a_fLeft) {
     Vector3 f3Position = m_rSelectedAccessory.transform.localPosition;
-    float fBayX = Bay.transform.localPosition.x;
     float fHalfWidth = m_rSelectedAccessory.size.Extent.x;
-    float fLeft = a_fLeft - fBayX;
-    if (a_fLeft < f3Position.x - fHalfWidth) {
-      fLeft = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedPositionMin(fLeft, m_rSelectedAccessory, Bay, InterGirtsArea);
+    if (IsAcrossBays) {
+      float fLeftBound, fRightBound;
+      HandleDraggingConstraint_SnapOnSurfaceStuds.GetWidthBounds(m_rSelectedAccessory, Surface, out fLeftBound, out fRightBound);
+      f3Position.x = Mathf.Clamp(a_fLeft, fLeftBound, fRightBound - 2f * fHalfWidth) + fHalfWidth;
     } else {
-      fLeft = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedPositionMax(fLeft, m_rSelectedAccessory, Bay, InterGirtsArea);
+      float fBayX = Bay.transform.localPosition.x;
+      float fLeft = a_fLeft - fBayX;
+      if (a_fLeft < f3Position.x - fHalfWidth) {
+        fLeft = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedPositionMin(fLeft, m_rSelectedAccessory, Bay, InterGirtsArea);
+      } else {
+        fLeft = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedPositionMax(fLeft, m_rSelectedAccessory, Bay, InterGirtsArea);
+      }
+      f3Position.x = fBayX + fLeft + fHalfWidth;
     }
-    f3Position.x = fBayX + fLeft + fHalfWidth;
     Place(f3Position);
   }
 

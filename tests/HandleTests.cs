@@ -29,4 +29,35 @@ public class HandleTests {
     // Moved up, the top stays under the girt at 2.3.
     TestScene.AssertAt(0.8f, 1.8f, rWindow);
   }
+
+  [Fact]
+  public void DoorWidthsAndHeightsArePairedAndTheTopStaysUnderTheGutter() {
+    TestScene oScene = new TestScene();
+    oScene.Run("edit right", "drop door 6 1.9", "size door1 width 4");
+    Accessory rDoor = oScene.Named("door1");
+    Assert.Equal(2.4f, rDoor.size.Height, 3);
+    oScene.Run("size door1 height 2.05");
+    Assert.Equal(2f, rDoor.size.Width, 3);
+    // Across bays the top is held on the surface: under the gutter, 0.2 below the 5 m eave.
+    oScene.Run("handle door1 top 6 5.5");
+    Assert.Equal(4.8f, rDoor.transform.localPosition.y + rDoor.size.Extent.y, 3);
+    Assert.Equal(1.2f, rDoor.transform.localPosition.y - rDoor.size.Extent.y, 3);
+  }
+
+  [Fact]
+  public void HandleBoundsAndSnaps() {
+    TestScene oScene = new TestScene();
+    oScene.Run("edit left", "drop window 3 1.7", "handle window1 left 3 1.7", "handle window1 left -1 1.7");
+    Accessory rWindow = oScene.Named("window1");
+    // The end column, with the zone's thickness.
+    Assert.Equal(0.2f, rWindow.transform.localPosition.x - rWindow.size.Extent.x, 3);
+    // Within the snap distance of the girt at 2.3, the top snaps onto it.
+    oScene.Run("handle window1 top 3 2.25");
+    Assert.Equal(2.3f, rWindow.transform.localPosition.y + rWindow.size.Extent.y, 3);
+    oScene.Run("handle window1 top 3 2.05");
+    Assert.Equal(2.05f, rWindow.transform.localPosition.y + rWindow.size.Extent.y, 2);
+    // Another accessory's zone in the same band bounds the top.
+    oScene.Run("drop window 9 1.7", "handle window1 top 3 2.6");
+    Assert.Equal(2.2f, rWindow.transform.localPosition.y + rWindow.size.Extent.y, 3);
+  }
 }
