@@ -21,13 +21,27 @@ public class SizeHandles : MonoBehaviour {
 
   /// <summary>
   /// Around the accessory's centre, as far as its bay's studs, zones and outline allow; across bays,
-  /// as far as the surface's outline allows.
+  /// as far as the other bands and the surface's outline allow.
   /// </summary>
   public void SetWidth(float a_fWidth) {
     if (IsAcrossBays) {
       float fLeft, fRight;
       HandleDraggingConstraint_SnapOnSurfaceStuds.GetWidthBounds(m_rSelectedAccessory, Surface, out fLeft, out fRight);
       float fX = m_rSelectedAccessory.transform.localPosition.x;
+      // Other accessories' bands in the areas it covers, in the surface's frame, bound it too,
+      // with the zone's thickness kept from them.
+      float fThickness = Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+      foreach (InterGirtsArea rArea in m_rSelectedAccessory.draggingController.interGirtsAreasDraggingInfos.InterGirtsAreaList) {
+        float fBayX = rArea.Bay.transform.localPosition.x;
+        Stud rOwnStud = rArea.GetAccessoryStud(m_rSelectedAccessory);
+        foreach (Stud rStud in rArea.Studs.StudsList) {
+          if (rStud != rOwnStud && rStud.Anchor.Max + fBayX <= fX) {
+            fLeft = Mathf.Max(fLeft, rStud.Anchor.Max + fBayX + fThickness);
+          } else if (rStud != rOwnStud && rStud.Anchor.Min + fBayX >= fX) {
+            fRight = Mathf.Min(fRight, rStud.Anchor.Min + fBayX - fThickness);
+          }
+        }
+      }
       m_rSelectedAccessory.size.Width = Mathf.Min(a_fWidth, 2f * Mathf.Min(fX - fLeft, fRight - fX));
     } else {
       m_rSelectedAccessory.size.Width = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedSize(a_fWidth, m_rSelectedAccessory, Bay, InterGirtsArea);
