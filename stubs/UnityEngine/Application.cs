@@ -4,6 +4,6 @@ namespace UnityEngine
     public static class Application
     {
         // Always true here: the host is the running player.
-        public static bool isPlaying { get; internal set; } = true;
+        public static bool isPlaying { get { return true; } }
     }
 }

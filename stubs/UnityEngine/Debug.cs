@@ -6,17 +6,13 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
 
         private static void Write(string a_sPrefix, object a_oMessage)
         {
-            Console.Error.WriteLine(a_sPrefix + (a_oMessage == null ? "Null" : a_oMessage.ToString()));
+            Console.Error.WriteLine(a_sPrefix + (a_oMessage ?? "Null"));
         }
     }
 }

@@ -222,11 +222,6 @@ namespace UnityEngine
             ms_oInvokes.RemoveAll(oCall => ReferenceEquals(oCall.m_rTarget, a_rTarget) && (a_sMethodName == null || oCall.m_sMethodName == a_sMethodName));
         }
 
-        internal static bool IsInvoking(MonoBehaviour a_rTarget, string a_sMethodName)
-        {
-            return ms_oInvokes.Exists(oCall => ReferenceEquals(oCall.m_rTarget, a_rTarget) && (a_sMethodName == null || oCall.m_sMethodName == a_sMethodName));
-        }
-
         // ---- Destruction ----
 
         internal static void ScheduleDestroy(Object a_rObject, float a_fDelay)

@@ -13,14 +13,7 @@ namespace UnityEngine
         // Whether the life cycle currently treats this object as active in the hierarchy (Awake/OnEnable sent).
         internal bool m_bActivated;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, true) { }
-
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type oType in components) AddComponent(oType);
-        }
 
         internal GameObject(string a_sName, bool a_bActivated)
         {
@@ -32,8 +25,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_rTransform; } }
-
-        public GameObject gameObject { get { return this; } }
 
         public int layer
         {

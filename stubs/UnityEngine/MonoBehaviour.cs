@@ -13,14 +13,6 @@ namespace UnityEngine
             EngineState.AddInvoke(this, methodName, time);
         }
 
-        public void CancelInvoke() { EngineState.CancelInvokes(this, null); }
-
         public void CancelInvoke(string methodName) { EngineState.CancelInvokes(this, methodName); }
-
-        public bool IsInvoking() { return EngineState.IsInvoking(this, null); }
-
-        public bool IsInvoking(string methodName) { return EngineState.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -3,25 +3,14 @@ namespace UnityEngine
 {
     public class Object
     {
-        private static int ms_iNextInstanceId = 0;
-
-        private readonly int m_iInstanceId;
         private string m_sName = "";
         internal bool m_bDestroyed = false;
-
-        public Object()
-        {
-            ms_iNextInstanceId++;
-            m_iInstanceId = ms_iNextInstanceId;
-        }
 
         public virtual string name
         {
             get { return m_sName; }
             set { m_sName = value; }
         }
-
-        public int GetInstanceID() { return m_iInstanceId; }
 
         // A destroyed object, or a component that no game object holds, counts as null.
         internal virtual bool IsAlive { get { return !m_bDestroyed; } }
@@ -38,16 +27,14 @@ namespace UnityEngine
 
         public static bool operator ==(Object x, Object y) { return CompareObjects(x, y); }
         public static bool operator !=(Object x, Object y) { return !CompareObjects(x, y); }
-        public static implicit operator bool(Object exists) { return !CompareObjects(exists, null); }
 
         public override bool Equals(object other)
         {
-            Object rOther = other as Object;
-            if (rOther == null && other != null && !(other is Object)) return false;
-            return CompareObjects(this, rOther);
+            if (other != null && !(other is Object)) return false;
+            return CompareObjects(this, other as Object);
         }
 
-        public override int GetHashCode() { return m_iInstanceId; }
+        public override int GetHashCode() { return base.GetHashCode(); }
 
         public override string ToString() { return IsAlive ? name + " (" + GetType().FullName + ")" : "null"; }
 
@@ -60,35 +47,13 @@ namespace UnityEngine
             EngineState.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if ((object)obj == null || obj.m_bDestroyed) return;
-            EngineState.DestroyNow(obj);
-        }
+        public static T Instantiate<T>(T original) where T : Object { return (T)ObjectCloner.Clone(original, null, false); }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)ObjectCloner.Clone(original, null, false, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Instantiate(original, parent, false);
-        }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            return (T)ObjectCloner.Clone(original, parent, worldPositionStays, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)ObjectCloner.Clone(original, null, false, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)ObjectCloner.Clone(original, parent, false, true, position, rotation);
+            return (T)ObjectCloner.Clone(original, parent, worldPositionStays);
         }
     }
 }

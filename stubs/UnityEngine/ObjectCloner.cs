@@ -12,7 +12,7 @@ namespace UnityEngine
         // Unity's serializer stops nesting [Serializable] classes at this depth.
         private const int mc_iMaxDepth = 10;
 
-        internal static Object Clone(Object a_rOriginal, Transform a_rParent, bool a_bWorldPositionStays, bool a_bSetPose, Vector3 a_f3Position, Quaternion a_qRotation)
+        internal static Object Clone(Object a_rOriginal, Transform a_rParent, bool a_bWorldPositionStays)
         {
             if ((object)a_rOriginal == null || !a_rOriginal.IsAlive)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -30,53 +30,40 @@ namespace UnityEngine
                 return rCopy;
             }
 
-            // 1. The hierarchy and its components, with the life cycle held back until the copy is complete.
+            // The hierarchy, then the fields (once every copy exists, so that references can point at
+            // the copies), then the placement; the life cycle waits until the copy is complete.
             EngineState.ms_iActivationHold++;
             GameObject rCopyRoot;
             try
             {
-                rCopyRoot = CopyHierarchyAndPlace(rSourceRoot, oRemap, a_rParent, a_bWorldPositionStays, a_bSetPose, a_f3Position, a_qRotation);
+                List<KeyValuePair<Component, Component>> oComponentPairs = new List<KeyValuePair<Component, Component>>();
+                rCopyRoot = CloneHierarchy(rSourceRoot, oRemap, oComponentPairs);
+                rCopyRoot.name = rSourceRoot.name + " (Clone)";
+                foreach (KeyValuePair<Component, Component> oPair in oComponentPairs)
+                    CopyFields(oPair.Key, oPair.Value, oPair.Key.GetType(), oRemap, 0);
+
+                Transform rSourceTransform = rSourceRoot.transform;
+                Transform rCopyTransform = rCopyRoot.transform;
+                if ((object)a_rParent != null && !a_bWorldPositionStays)
+                {
+                    rCopyTransform.SetParent(a_rParent, false);
+                }
+                else
+                {
+                    rCopyTransform.localPosition = rSourceTransform.position;
+                    rCopyTransform.localRotation = rSourceTransform.rotation;
+                    rCopyTransform.localScale = rSourceTransform.lossyScale;
+                    if ((object)a_rParent != null) rCopyTransform.SetParent(a_rParent, true);
+                }
             }
             finally
             {
                 EngineState.ms_iActivationHold--;
             }
 
-            // 4. Awake (and OnEnable) for the copies that are active in the hierarchy.
+            // Awake (and OnEnable) for the copies that are active in the hierarchy.
             EngineState.RefreshActivation(rCopyRoot);
             return (Object)oRemap[a_rOriginal];
-        }
-
-        private static GameObject CopyHierarchyAndPlace(GameObject rSourceRoot, Dictionary<object, object> oRemap, Transform a_rParent, bool a_bWorldPositionStays, bool a_bSetPose, Vector3 a_f3Position, Quaternion a_qRotation)
-        {
-            List<KeyValuePair<Component, Component>> oComponentPairs = new List<KeyValuePair<Component, Component>>();
-            GameObject rCopyRoot = CloneHierarchy(rSourceRoot, oRemap, oComponentPairs);
-            rCopyRoot.name = rSourceRoot.name + " (Clone)";
-
-            // 2. The fields, once every copy exists so that references can be pointed at the copies.
-            foreach (KeyValuePair<Component, Component> oPair in oComponentPairs)
-                CopyFields(oPair.Key, oPair.Value, oPair.Key.GetType(), oRemap, 0);
-
-            // 3. The placement.
-            Transform rSourceTransform = rSourceRoot.transform;
-            Transform rCopyTransform = rCopyRoot.transform;
-            if ((object)a_rParent != null && !a_bWorldPositionStays)
-            {
-                rCopyTransform.SetParent(a_rParent, false);
-            }
-            else
-            {
-                rCopyTransform.localPosition = rSourceTransform.position;
-                rCopyTransform.localRotation = rSourceTransform.rotation;
-                rCopyTransform.localScale = rSourceTransform.lossyScale;
-                if ((object)a_rParent != null) rCopyTransform.SetParent(a_rParent, true);
-            }
-            if (a_bSetPose)
-            {
-                rCopyTransform.position = a_f3Position;
-                rCopyTransform.rotation = a_qRotation;
-            }
-            return rCopyRoot;
         }
 
         private static GameObject CloneHierarchy(GameObject a_rSource, Dictionary<object, object> a_oRemap, List<KeyValuePair<Component, Component>> a_oComponentPairs)

@@ -23,9 +23,5 @@ namespace UnityEngine
             get { return m_f3Direction; }
             set { m_f3Direction = value.normalized; }
         }
-
-        public Vector3 GetPoint(float distance) { return m_f3Origin + m_f3Direction * distance; }
-
-        public override string ToString() { return "Origin: " + m_f3Origin + ", Dir: " + m_f3Direction; }
     }
 }

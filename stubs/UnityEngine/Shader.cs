@@ -6,11 +6,6 @@ namespace UnityEngine
         private Shader() { }
 
         // Every name is found in the stand-in.
-        public static Shader Find(string name)
-        {
-            Shader oShader = new Shader();
-            oShader.name = name;
-            return oShader;
-        }
+        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 }

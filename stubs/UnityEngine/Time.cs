@@ -5,26 +5,21 @@ namespace UnityEngine
     {
         internal static double ms_dTime = 0.0;
         private static float ms_fDeltaTime = 0f;
-        private static int ms_iFrameCount = 0;
 
         // Seconds since the start of the run, at the beginning of the current frame.
         public static float time { get { return (float)ms_dTime; } }
         public static float deltaTime { get { return ms_fDeltaTime; } }
-        public static float unscaledDeltaTime { get { return ms_fDeltaTime; } }
-        public static int frameCount { get { return ms_iFrameCount; } }
 
         internal static void Advance(float a_fDeltaTime)
         {
             ms_fDeltaTime = a_fDeltaTime;
             ms_dTime += a_fDeltaTime;
-            ms_iFrameCount++;
         }
 
         internal static void Reset()
         {
             ms_dTime = 0.0;
             ms_fDeltaTime = 0f;
-            ms_iFrameCount = 0;
         }
     }
 }

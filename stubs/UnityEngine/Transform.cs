@@ -1,11 +1,9 @@
 // Stand-in for the Unity engine (not the engine itself): Transform, the local pose of a GameObject in its parent's frame.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Vector3 m_f3LocalPosition = Vector3.zero;
         private Quaternion m_qLocalRotation = Quaternion.identity;
@@ -33,12 +31,6 @@ namespace UnityEngine
             set { m_f3LocalScale = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_qLocalRotation.eulerAngles; }
-            set { m_qLocalRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return (object)m_rParent == null ? m_f3LocalPosition : m_rParent.TransformPoint(m_f3LocalPosition); }
@@ -49,12 +41,6 @@ namespace UnityEngine
         {
             get { return (object)m_rParent == null ? m_qLocalRotation : m_rParent.rotation * m_qLocalRotation; }
             set { localRotation = (object)m_rParent == null ? value : Quaternion.Inverse(m_rParent.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         // The world scale read along the object's own axes (exact only without skew, as in Unity).
@@ -69,25 +55,9 @@ namespace UnityEngine
             }
         }
 
-        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
 
         // Local point to world point, with scale, rotation and position of every level.
         public Vector3 TransformPoint(Vector3 position)
@@ -96,34 +66,15 @@ namespace UnityEngine
             return (object)m_rParent == null ? f3Point : m_rParent.TransformPoint(f3Point);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-
         public Vector3 InverseTransformPoint(Vector3 position)
         {
             Vector3 f3Point = (object)m_rParent == null ? position : m_rParent.InverseTransformPoint(position);
             return DivideByScale(Quaternion.Inverse(m_qLocalRotation) * (f3Point - m_f3LocalPosition), m_f3LocalScale);
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
         // Directions only rotate; scale does not apply, as in Unity.
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-        public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
         public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-        public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-
-        // Vectors rotate and scale, but do not move.
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            Vector3 f3Vector = m_qLocalRotation * Vector3.Scale(m_f3LocalScale, vector);
-            return (object)m_rParent == null ? f3Vector : m_rParent.TransformVector(f3Vector);
-        }
-
-        public Vector3 InverseTransformVector(Vector3 vector)
-        {
-            Vector3 f3Vector = (object)m_rParent == null ? vector : m_rParent.InverseTransformVector(vector);
-            return DivideByScale(Quaternion.Inverse(m_qLocalRotation) * f3Vector, m_f3LocalScale);
-        }
 
         // Setting the parent keeps the world pose, as SetParent(parent, true) does.
         public Transform parent
@@ -131,8 +82,6 @@ namespace UnityEngine
             get { return m_rParent; }
             set { SetParent(value, true); }
         }
-
-        public void SetParent(Transform parent) { SetParent(parent, true); }
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
@@ -171,36 +120,7 @@ namespace UnityEngine
 
         public int childCount { get { return m_oChildren.Count; } }
 
-        public Transform GetChild(int index)
-        {
-            if (index < 0 || index >= m_oChildren.Count) throw new ArgumentOutOfRangeException("index", "Transform child out of bounds");
-            return m_oChildren[index];
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform rTransform = this;
-                while ((object)rTransform.m_rParent != null) rTransform = rTransform.m_rParent;
-                return rTransform;
-            }
-        }
-
-        // Finds a child by name; a path "a/b" goes down several levels.
-        public Transform Find(string n)
-        {
-            Transform rCurrent = this;
-            foreach (string sPart in n.Split('/'))
-            {
-                Transform rFound = null;
-                foreach (Transform rChild in rCurrent.m_oChildren)
-                    if (rChild.name == sPart) { rFound = rChild; break; }
-                if ((object)rFound == null) return null;
-                rCurrent = rFound;
-            }
-            return rCurrent;
-        }
+        public Transform GetChild(int index) { return m_oChildren[index]; }
 
         public bool IsChildOf(Transform parent)
         {
@@ -208,10 +128,6 @@ namespace UnityEngine
                 if (ReferenceEquals(rTransform, parent)) return true;
             return false;
         }
-
-        public int GetSiblingIndex() { return (object)m_rParent == null ? 0 : m_rParent.m_oChildren.IndexOf(this); }
-
-        public IEnumerator GetEnumerator() { return new List<Transform>(m_oChildren).GetEnumerator(); }
 
         private static Vector3 DivideByScale(Vector3 a_f3Value, Vector3 a_f3Scale)
         {

@@ -49,17 +49,7 @@ public class gkPolygon2DWithTransform
 		if (a_rCamera != null)
 		{
 			// The line of sight, in local space (scale included).
-			Vector3 f3LocalSight;
-			if (a_rCamera.orthographic)
-			{
-				Vector3 f3World = polygonXYPlaneTransform.TransformPoint(a_f3LocalPosition);
-				f3LocalSight = polygonXYPlaneTransform.InverseTransformPoint(f3World + a_rCamera.transform.forward) - a_f3LocalPosition;
-			}
-			else
-			{
-				f3LocalSight = a_f3LocalPosition - polygonXYPlaneTransform.InverseTransformPoint(a_rCamera.transform.position);
-			}
-
+			Vector3 f3LocalSight = a_f3LocalPosition - polygonXYPlaneTransform.InverseTransformPoint(a_rCamera.transform.position);
 			if (Mathf.Abs(f3LocalSight.z) > 1e-9f)
 			{
 				f3Projected = a_f3LocalPosition - f3LocalSight * (a_f3LocalPosition.z / f3LocalSight.z);
