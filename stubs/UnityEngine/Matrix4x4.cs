@@ -1,68 +1,28 @@
 // Stand-in for the Unity engine (not the engine itself): Matrix4x4, a 4x4 transform matrix (mRowColumn fields).
 using System;
-using System.Globalization;
-using System.Text;
 
 namespace UnityEngine
 {
-    public struct Matrix4x4 : IEquatable<Matrix4x4>
+    public struct Matrix4x4
     {
         public float m00, m01, m02, m03;
         public float m10, m11, m12, m13;
         public float m20, m21, m22, m23;
         public float m30, m31, m32, m33;
 
-        public float this[int row, int column]
+        // The fields row by row, for the loops below.
+        private float[] ToArray() { return new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 }; }
+
+        private static Matrix4x4 FromArray(float[] a)
         {
-            get
+            return new Matrix4x4
             {
-                switch (row * 4 + column)
-                {
-                    case 0: return m00; case 1: return m01; case 2: return m02; case 3: return m03;
-                    case 4: return m10; case 5: return m11; case 6: return m12; case 7: return m13;
-                    case 8: return m20; case 9: return m21; case 10: return m22; case 11: return m23;
-                    case 12: return m30; case 13: return m31; case 14: return m32; case 15: return m33;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
-                }
-            }
-            set
-            {
-                switch (row * 4 + column)
-                {
-                    case 0: m00 = value; break; case 1: m01 = value; break; case 2: m02 = value; break; case 3: m03 = value; break;
-                    case 4: m10 = value; break; case 5: m11 = value; break; case 6: m12 = value; break; case 7: m13 = value; break;
-                    case 8: m20 = value; break; case 9: m21 = value; break; case 10: m22 = value; break; case 11: m23 = value; break;
-                    case 12: m30 = value; break; case 13: m31 = value; break; case 14: m32 = value; break; case 15: m33 = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
-                }
-            }
+                m00 = a[0], m01 = a[1], m02 = a[2], m03 = a[3], m10 = a[4], m11 = a[5], m12 = a[6], m13 = a[7],
+                m20 = a[8], m21 = a[9], m22 = a[10], m23 = a[11], m30 = a[12], m31 = a[13], m32 = a[14], m33 = a[15]
+            };
         }
 
         public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
-        public static Matrix4x4 identity
-        {
-            get
-            {
-                Matrix4x4 oM = new Matrix4x4();
-                oM.m00 = 1f; oM.m11 = 1f; oM.m22 = 1f; oM.m33 = 1f;
-                return oM;
-            }
-        }
-
-        public static Matrix4x4 Translate(Vector3 vector)
-        {
-            Matrix4x4 oM = identity;
-            oM.m03 = vector.x; oM.m13 = vector.y; oM.m23 = vector.z;
-            return oM;
-        }
-
-        public static Matrix4x4 Scale(Vector3 vector)
-        {
-            Matrix4x4 oM = new Matrix4x4();
-            oM.m00 = vector.x; oM.m11 = vector.y; oM.m22 = vector.z; oM.m33 = 1f;
-            return oM;
-        }
 
         public static Matrix4x4 Rotate(Quaternion q)
         {
@@ -88,15 +48,15 @@ namespace UnityEngine
 
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
-            Matrix4x4 oM = new Matrix4x4();
+            float[] aA = a.ToArray(), aB = b.ToArray(), aM = new float[16];
             for (int iRow = 0; iRow < 4; iRow++)
                 for (int iColumn = 0; iColumn < 4; iColumn++)
                 {
                     float fSum = 0f;
-                    for (int k = 0; k < 4; k++) fSum += a[iRow, k] * b[k, iColumn];
-                    oM[iRow, iColumn] = fSum;
+                    for (int k = 0; k < 4; k++) fSum += aA[iRow * 4 + k] * aB[k * 4 + iColumn];
+                    aM[iRow * 4 + iColumn] = fSum;
                 }
-            return oM;
+            return FromArray(aM);
         }
 
         // Full projective transform of a point (divides by w).
@@ -110,43 +70,16 @@ namespace UnityEngine
             return new Vector3(fX * fW, fY * fW, fZ * fW);
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 point)
-        {
-            return new Vector3(
-                m00 * point.x + m01 * point.y + m02 * point.z + m03,
-                m10 * point.x + m11 * point.y + m12 * point.z + m13,
-                m20 * point.x + m21 * point.y + m22 * point.z + m23);
-        }
-
-        public Vector3 MultiplyVector(Vector3 vector)
-        {
-            return new Vector3(
-                m00 * vector.x + m01 * vector.y + m02 * vector.z,
-                m10 * vector.x + m11 * vector.y + m12 * vector.z,
-                m20 * vector.x + m21 * vector.y + m22 * vector.z);
-        }
-
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 oM = new Matrix4x4();
-                for (int iRow = 0; iRow < 4; iRow++)
-                    for (int iColumn = 0; iColumn < 4; iColumn++)
-                        oM[iRow, iColumn] = this[iColumn, iRow];
-                return oM;
-            }
-        }
-
         // General inverse by Gauss-Jordan elimination; a singular matrix gives zero, as in Unity.
         public Matrix4x4 inverse
         {
             get
             {
+                float[] aThis = ToArray();
                 double[,] aA = new double[4, 8];
                 for (int iRow = 0; iRow < 4; iRow++)
                 {
-                    for (int iColumn = 0; iColumn < 4; iColumn++) aA[iRow, iColumn] = this[iRow, iColumn];
+                    for (int iColumn = 0; iColumn < 4; iColumn++) aA[iRow, iColumn] = aThis[iRow * 4 + iColumn];
                     aA[iRow, iRow + 4] = 1.0;
                 }
                 for (int iColumn = 0; iColumn < 4; iColumn++)
@@ -167,46 +100,10 @@ namespace UnityEngine
                         for (int k = 0; k < 8; k++) aA[iRow, k] -= dFactor * aA[iColumn, k];
                     }
                 }
-                Matrix4x4 oM = new Matrix4x4();
-                for (int iRow = 0; iRow < 4; iRow++)
-                    for (int iColumn = 0; iColumn < 4; iColumn++)
-                        oM[iRow, iColumn] = (float)aA[iRow, iColumn + 4];
-                return oM;
+                float[] aM = new float[16];
+                for (int i = 0; i < 16; i++) aM[i] = (float)aA[i / 4, i % 4 + 4];
+                return FromArray(aM);
             }
-        }
-
-        public static bool operator ==(Matrix4x4 a, Matrix4x4 b) { return a.Equals(b); }
-        public static bool operator !=(Matrix4x4 a, Matrix4x4 b) { return !a.Equals(b); }
-
-        public bool Equals(Matrix4x4 other)
-        {
-            for (int i = 0; i < 16; i++)
-                if (!this[i / 4, i % 4].Equals(other[i / 4, i % 4])) return false;
-            return true;
-        }
-
-        public override bool Equals(object other) { return other is Matrix4x4 && Equals((Matrix4x4)other); }
-
-        public override int GetHashCode()
-        {
-            int iHash = 17;
-            for (int i = 0; i < 16; i++) iHash = iHash * 31 + this[i / 4, i % 4].GetHashCode();
-            return iHash;
-        }
-
-        public override string ToString()
-        {
-            StringBuilder oBuilder = new StringBuilder();
-            for (int iRow = 0; iRow < 4; iRow++)
-            {
-                for (int iColumn = 0; iColumn < 4; iColumn++)
-                {
-                    if (iColumn > 0) oBuilder.Append('\t');
-                    oBuilder.Append(this[iRow, iColumn].ToString("F5", CultureInfo.InvariantCulture));
-                }
-                oBuilder.Append('\n');
-            }
-            return oBuilder.ToString();
         }
     }
 }

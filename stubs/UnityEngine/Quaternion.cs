@@ -54,8 +54,6 @@ namespace UnityEngine
             return new Quaternion(q.x / fLength, q.y / fLength, q.z / fLength, q.w / fLength);
         }
 
-        public Quaternion normalized { get { return Normalize(this); } }
-
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             Vector3 f3Axis = axis.normalized;
@@ -107,7 +105,6 @@ namespace UnityEngine
                 const double dToDegrees = 180.0 / Math.PI;
                 return new Vector3(WrapDegrees(dX * dToDegrees), WrapDegrees(dY * dToDegrees), WrapDegrees(dZ * dToDegrees));
             }
-            set { this = Euler(value); }
         }
 
         private static float WrapDegrees(double a_dAngle)
@@ -124,79 +121,16 @@ namespace UnityEngine
             return fDot > 1f - kEpsilon ? 0f : (float)Math.Acos(fDot) * 2f * Mathf.Rad2Deg;
         }
 
-        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
-            Vector3 f3Forward = forward.normalized;
-            if (f3Forward == Vector3.zero) return identity;
-            Vector3 f3Right = Vector3.Cross(upwards, f3Forward);
-            if (f3Right.sqrMagnitude < 1e-12f)
-                return FromToRotation(Vector3.forward, f3Forward);
-            f3Right.Normalize();
-            Vector3 f3Up = Vector3.Cross(f3Forward, f3Right);
-            return FromBasis(f3Right, f3Up, f3Forward);
-        }
-
-        public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
-        {
-            Vector3 f3From = fromDirection.normalized;
-            Vector3 f3To = toDirection.normalized;
-            if (f3From == Vector3.zero || f3To == Vector3.zero) return identity;
-            float fDot = Mathf.Clamp(Vector3.Dot(f3From, f3To), -1f, 1f);
-            if (fDot > 1f - 1e-7f) return identity;
-            if (fDot < -1f + 1e-7f)
-            {
-                // Half turn around any axis perpendicular to the start direction.
-                Vector3 f3Axis = Vector3.Cross(Vector3.right, f3From);
-                if (f3Axis.sqrMagnitude < 1e-6f) f3Axis = Vector3.Cross(Vector3.up, f3From);
-                return AngleAxis(180f, f3Axis);
-            }
-            return AngleAxis((float)Math.Acos(fDot) * Mathf.Rad2Deg, Vector3.Cross(f3From, f3To));
-        }
-
-        // Rotation whose matrix has the given (orthonormal) columns.
-        internal static Quaternion FromBasis(Vector3 a_f3X, Vector3 a_f3Y, Vector3 a_f3Z)
-        {
-            float m00 = a_f3X.x, m10 = a_f3X.y, m20 = a_f3X.z;
-            float m01 = a_f3Y.x, m11 = a_f3Y.y, m21 = a_f3Y.z;
-            float m02 = a_f3Z.x, m12 = a_f3Z.y, m22 = a_f3Z.z;
-            float fTrace = m00 + m11 + m22;
-            Quaternion q;
-            if (fTrace > 0f)
-            {
-                float s = (float)Math.Sqrt(fTrace + 1f) * 2f;
-                q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
-            }
-            else if (m00 > m11 && m00 > m22)
-            {
-                float s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
-                q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
-            }
-            else if (m11 > m22)
-            {
-                float s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
-                q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
-            }
-            else
-            {
-                float s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
-                q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
-            }
-            return Normalize(q);
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
+            t = Mathf.Clamp01(t);
             float fDot = Dot(a, b);
             if (fDot < 0f)
             {
                 b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
                 fDot = -fDot;
             }
-            if (fDot > 0.9995f) return LerpUnclamped(a, b, t);
+            if (fDot > 0.9995f) return Lerp(a, b, t);
             double dTheta = Math.Acos(fDot);
             double dSin = Math.Sin(dTheta);
             float fA = (float)(Math.Sin((1.0 - t) * dTheta) / dSin);
@@ -204,10 +138,9 @@ namespace UnityEngine
             return Normalize(new Quaternion(a.x * fA + b.x * fB, a.y * fA + b.y * fB, a.z * fA + b.z * fB, a.w * fA + b.w * fB));
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
+            t = Mathf.Clamp01(t);
             if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
             return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
         }
@@ -216,12 +149,10 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
 
-        public override string ToString() { return ToString("F5"); }
-
-        public string ToString(string format)
+        public override string ToString()
         {
             CultureInfo oCulture = CultureInfo.InvariantCulture;
-            return "(" + x.ToString(format, oCulture) + ", " + y.ToString(format, oCulture) + ", " + z.ToString(format, oCulture) + ", " + w.ToString(format, oCulture) + ")";
+            return "(" + x.ToString("F5", oCulture) + ", " + y.ToString("F5", oCulture) + ", " + z.ToString("F5", oCulture) + ", " + w.ToString("F5", oCulture) + ")";
         }
     }
 }
