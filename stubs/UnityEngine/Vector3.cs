@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public Vector3 normalized { get { return Normalize(this); } }
 
-        public void Normalize() { this = Normalize(this); }
-
         public static Vector3 Normalize(Vector3 value)
         {
             float fMagnitude = value.magnitude;
@@ -81,11 +79,10 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
 
-        public override string ToString() { return ToString("F2"); }
-
-        public string ToString(string format)
+        public override string ToString()
         {
-            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ", " + z.ToString(format, CultureInfo.InvariantCulture) + ")";
+            CultureInfo oCulture = CultureInfo.InvariantCulture;
+            return "(" + x.ToString("F2", oCulture) + ", " + y.ToString("F2", oCulture) + ", " + z.ToString("F2", oCulture) + ")";
         }
     }
 }

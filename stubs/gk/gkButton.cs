@@ -5,20 +5,13 @@ public class gkButton : MonoBehaviour
 {
 	public System.Action onDown;
 
-	/// <summary>
-	/// Host side: the user presses the button. An inactive or disabled button ignores the press and
-	/// gives false.
-	/// </summary>
+	// Host side: the user presses the button. An inactive or disabled button ignores it and gives false.
 	public bool Press()
 	{
 		if (isActiveAndEnabled == false)
-		{
 			return false;
-		}
 		if (onDown != null)
-		{
 			onDown();
-		}
 		return true;
 	}
 }

@@ -1,15 +1,9 @@
 // Stand-in for the gk toolkit (not the toolkit itself): 1D segment helpers (conversions, containment, intersection, clamping).
 using UnityEngine;
 
-/// <summary>
-/// Segments on a line, given either by their ends (min, max) or by their centre and size. Ends
-/// are inclusive.
-/// </summary>
+// Segments given by their ends (min, max) or by centre and size; ends are inclusive.
 public static class gkSegment1DUtility
 {
-	/// <summary>
-	/// A segment of size 2 centred at 3 runs from 2 to 4.
-	/// </summary>
 	public static void SegmentCenterToMinMax(float a_fCenter, float a_fSize, out float a_fMin, out float a_fMax)
 	{
 		float fHalfSize = a_fSize * 0.5f;
@@ -17,47 +11,32 @@ public static class gkSegment1DUtility
 		a_fMax = a_fCenter + fHalfSize;
 	}
 
-	/// <summary>
-	/// True when the point lies between min and max, both ends included.
-	/// </summary>
 	public static bool SegmentContainsPoint_MinMax(float a_fMin, float a_fMax, float a_fPoint)
 	{
 		return a_fPoint >= a_fMin && a_fPoint <= a_fMax;
 	}
 
-	/// <summary>
-	/// True when [a_fContainedMin, a_fContainedMax] lies inside [a_fMin, a_fMax]. A positive
-	/// tolerance lets the contained segment stick out by that much at either end.
-	/// </summary>
+	// The tolerance lets the contained segment stick out by that much at either end.
 	public static bool SegmentContainsSegment_MinMax(float a_fMin, float a_fMax, float a_fContainedMin, float a_fContainedMax, float a_fTolerance = 0.0f)
 	{
 		return a_fContainedMin >= a_fMin - a_fTolerance && a_fContainedMax <= a_fMax + a_fTolerance;
 	}
 
-	/// <summary>
-	/// True when the two segments share at least a point (touching ends count). A positive
-	/// tolerance widens the test: segments up to that far apart still intersect.
-	/// </summary>
+	// Touching ends count; the tolerance lets segments that far apart still intersect.
 	public static bool SegmentIntersectsSegment_MinMax(float a_fMinA, float a_fMaxA, float a_fMinB, float a_fMaxB, float a_fTolerance = 0.0f)
 	{
 		return a_fMinA <= a_fMaxB + a_fTolerance && a_fMinB <= a_fMaxA + a_fTolerance;
 	}
 
-	/// <summary>
-	/// Clips the segment (centre, size) to the container segment (centre, size) and gives the
-	/// clipped segment's centre and size. With a container 0 to 4, a segment 2.5 to 4.5 becomes
-	/// 2.5 to 4 (centre 3.25, size 1.5). A segment wholly outside collapses to size 0 at the
-	/// nearest container end.
-	/// </summary>
+	// Clips the segment to the container (container 0 to 4: 2.5 to 4.5 becomes 2.5 to 4); one wholly
+	// outside collapses to size 0 at the nearest container end.
 	public static void ClampSegmentInSegment_Center(float a_fCenter, float a_fSize, float a_fContainerCenter, float a_fContainerSize, out float a_fClampedCenter, out float a_fClampedSize)
 	{
 		float fMin, fMax, fContainerMin, fContainerMax;
 		SegmentCenterToMinMax(a_fCenter, a_fSize, out fMin, out fMax);
 		SegmentCenterToMinMax(a_fContainerCenter, a_fContainerSize, out fContainerMin, out fContainerMax);
-
 		float fClampedMin = Mathf.Clamp(fMin, fContainerMin, fContainerMax);
 		float fClampedMax = Mathf.Clamp(fMax, fContainerMin, fContainerMax);
-
 		a_fClampedCenter = (fClampedMin + fClampedMax) * 0.5f;
 		a_fClampedSize = fClampedMax - fClampedMin;
 	}

@@ -1,18 +1,12 @@
 // Stand-in for the gk toolkit (not the toolkit itself): gives every vertex of its object's own mesh one colour.
 using UnityEngine;
 
-/// <summary>
-/// Works on the object's MeshFilter (one is added if missing): the first use makes the filter's
-/// own copy of its mesh (MeshInstance) and every vertex of that copy gets VertexColor.
-/// </summary>
 public class gkVertexColor : MonoBehaviour
 {
 	[SerializeField]
 	private Color m_oVertexColor = Color.white;
 
-	/// <summary>
-	/// The colour of every vertex. Setting it recolours the mesh at once.
-	/// </summary>
+	// Setting it recolours the mesh at once.
 	public Color VertexColor
 	{
 		get { return m_oVertexColor; }
@@ -23,38 +17,27 @@ public class gkVertexColor : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// This object's own mesh (a copy of the filter's shared mesh, made on first use), the one
-	/// shown and coloured.
-	/// </summary>
+	// The MeshFilter's own copy of its mesh (the filter is added if missing), the one shown and coloured.
 	public Mesh MeshInstance
 	{
 		get
 		{
 			MeshFilter rMeshFilter = GetComponent<MeshFilter>();
-			if (rMeshFilter == null)
-			{
-				rMeshFilter = gameObject.AddComponent<MeshFilter>();
-			}
-			return rMeshFilter.mesh;
+			return (rMeshFilter != null ? rMeshFilter : gameObject.AddComponent<MeshFilter>()).mesh;
 		}
 	}
 
-	// LIFECYCLE ====================================================================
 	private void Start()
 	{
 		ApplyVertexColor();
 	}
 
-	// PRIVATE ======================================================================
 	private void ApplyVertexColor()
 	{
 		Mesh rMesh = MeshInstance;
 		Color[] aColors = new Color[rMesh.vertexCount];
 		for (int i = 0; i < aColors.Length; ++i)
-		{
 			aColors[i] = m_oVertexColor;
-		}
 		rMesh.colors = aColors;
 	}
 }
