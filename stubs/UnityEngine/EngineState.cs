@@ -11,7 +11,7 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> ms_oBehaviours = new List<MonoBehaviour>();
         private static readonly List<KeyValuePair<Object, double>> ms_oPendingDestroys = new List<KeyValuePair<Object, double>>();
         private static readonly List<DelayedCall> ms_oInvokes = new List<DelayedCall>();
-        private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> ms_oMethodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+        private static readonly Dictionary<(Type, string), MethodInfo> ms_oMethodCache = new Dictionary<(Type, string), MethodInfo>();
         private static long ms_lInvokeOrder = 0;
         internal static bool ms_bInFrame = false;
         // While above zero (during Instantiate's copy), activation changes wait for a later refresh.
@@ -27,21 +27,15 @@ namespace UnityEngine
         // The most derived parameterless instance method of that name, whatever its access level.
         internal static MethodInfo FindMethod(Type a_oType, string a_sName)
         {
-            Dictionary<string, MethodInfo> oMethods;
-            if (!ms_oMethodCache.TryGetValue(a_oType, out oMethods))
-            {
-                oMethods = new Dictionary<string, MethodInfo>();
-                ms_oMethodCache[a_oType] = oMethods;
-            }
             MethodInfo oMethod;
-            if (oMethods.TryGetValue(a_sName, out oMethod)) return oMethod;
+            if (ms_oMethodCache.TryGetValue((a_oType, a_sName), out oMethod)) return oMethod;
             const BindingFlags eFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type oType = a_oType; oType != null && oType != typeof(MonoBehaviour); oType = oType.BaseType)
             {
                 oMethod = oType.GetMethod(a_sName, eFlags, null, Type.EmptyTypes, null);
                 if (oMethod != null) break;
             }
-            oMethods[a_sName] = oMethod;
+            ms_oMethodCache[(a_oType, a_sName)] = oMethod;
             return oMethod;
         }
 
@@ -92,14 +86,7 @@ namespace UnityEngine
         {
             a_rGameObject.m_bActivated = false;
             foreach (Component rComponent in a_rGameObject.m_oComponents.ToArray())
-            {
-                MonoBehaviour rBehaviour = rComponent as MonoBehaviour;
-                if ((object)rBehaviour != null && rBehaviour.m_bEnableSent)
-                {
-                    rBehaviour.m_bEnableSent = false;
-                    Send(rBehaviour, "OnDisable");
-                }
-            }
+                Disable(rComponent as MonoBehaviour);
             foreach (Transform rChild in a_rGameObject.transform.m_oChildren.ToArray())
             {
                 GameObject rChildObject = rChild.gameObject;
@@ -127,11 +114,17 @@ namespace UnityEngine
                 a_rBehaviour.m_bEnableSent = true;
                 Send(a_rBehaviour, "OnEnable");
             }
-            else if (!bShouldBeEnabled && a_rBehaviour.m_bEnableSent)
+            else if (!bShouldBeEnabled)
             {
-                a_rBehaviour.m_bEnableSent = false;
-                Send(a_rBehaviour, "OnDisable");
+                Disable(a_rBehaviour);
             }
+        }
+
+        private static void Disable(MonoBehaviour a_rBehaviour)
+        {
+            if ((object)a_rBehaviour == null || !a_rBehaviour.m_bEnableSent) return;
+            a_rBehaviour.m_bEnableSent = false;
+            Send(a_rBehaviour, "OnDisable");
         }
 
         private static bool IsRunning(MonoBehaviour a_rBehaviour)
@@ -186,15 +179,8 @@ namespace UnityEngine
             for (int iPass = 0; iPass < 1000; iPass++)
             {
                 double dNow = Time.ms_dTime + mc_dTimeTolerance;
-                List<Object> oDue = new List<Object>();
-                for (int i = ms_oPendingDestroys.Count - 1; i >= 0; i--)
-                {
-                    if (ms_oPendingDestroys[i].Value <= dNow)
-                    {
-                        oDue.Insert(0, ms_oPendingDestroys[i].Key);
-                        ms_oPendingDestroys.RemoveAt(i);
-                    }
-                }
+                List<Object> oDue = ms_oPendingDestroys.FindAll(oPending => oPending.Value <= dNow).ConvertAll(oPending => oPending.Key);
+                ms_oPendingDestroys.RemoveAll(oPending => oPending.Value <= dNow);
                 if (oDue.Count == 0) return;
                 foreach (Object rObject in oDue) DestroyNow(rObject);
             }
@@ -259,14 +245,7 @@ namespace UnityEngine
             foreach (GameObject rObject in oHierarchy)
             {
                 foreach (Component rComponent in rObject.m_oComponents.ToArray())
-                {
-                    MonoBehaviour rBehaviour = rComponent as MonoBehaviour;
-                    if ((object)rBehaviour != null && rBehaviour.m_bEnableSent)
-                    {
-                        rBehaviour.m_bEnableSent = false;
-                        Send(rBehaviour, "OnDisable");
-                    }
-                }
+                    Disable(rComponent as MonoBehaviour);
                 rObject.m_bActivated = false;
             }
             foreach (GameObject rObject in oHierarchy)
@@ -291,15 +270,8 @@ namespace UnityEngine
         private static void DestroyComponent(Component a_rComponent)
         {
             MonoBehaviour rBehaviour = a_rComponent as MonoBehaviour;
-            if ((object)rBehaviour != null)
-            {
-                if (rBehaviour.m_bEnableSent)
-                {
-                    rBehaviour.m_bEnableSent = false;
-                    Send(rBehaviour, "OnDisable");
-                }
-                if (rBehaviour.m_bAwoken) Send(rBehaviour, "OnDestroy");
-            }
+            Disable(rBehaviour);
+            if ((object)rBehaviour != null && rBehaviour.m_bAwoken) Send(rBehaviour, "OnDestroy");
             if ((object)a_rComponent.gameObject != null) a_rComponent.gameObject.m_oComponents.Remove(a_rComponent);
             MarkComponentDestroyed(a_rComponent);
         }

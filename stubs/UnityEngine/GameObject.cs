@@ -75,16 +75,6 @@ namespace UnityEngine
                 Debug.LogError("AddComponent called on a destroyed game object.");
                 return null;
             }
-            if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
-            {
-                Debug.LogError("AddComponent asking for invalid type " + componentType);
-                return null;
-            }
-            if (componentType == typeof(Transform))
-            {
-                Debug.LogError("Can't add component 'Transform' to " + name + " because such a component is already added to the game object!");
-                return null;
-            }
             Component rComponent = (Component)Activator.CreateInstance(componentType, true);
             AttachComponent(rComponent);
             MonoBehaviour rBehaviour = rComponent as MonoBehaviour;
