@@ -6,6 +6,5 @@ namespace UnityEngine
         public MonoBehaviour m_rTarget;
         public string m_sMethodName;
         public double m_dDueTime;
-        public long m_lOrder;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not the engine itself): the scene's bookkeeping and life cycle (internal).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -12,7 +13,6 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, double>> ms_oPendingDestroys = new List<KeyValuePair<Object, double>>();
         private static readonly List<DelayedCall> ms_oInvokes = new List<DelayedCall>();
         private static readonly Dictionary<(Type, string), MethodInfo> ms_oMethodCache = new Dictionary<(Type, string), MethodInfo>();
-        private static long ms_lInvokeOrder = 0;
         internal static bool ms_bInFrame = false;
         // While above zero (during Instantiate's copy), activation changes wait for a later refresh.
         internal static int ms_iActivationHold = 0;
@@ -161,11 +161,8 @@ namespace UnityEngine
         internal static void RunInvokes()
         {
             double dNow = Time.ms_dTime + mc_dTimeTolerance;
-            List<DelayedCall> oDue = new List<DelayedCall>();
-            foreach (DelayedCall oCall in ms_oInvokes)
-                if (oCall.m_dDueTime <= dNow) oDue.Add(oCall);
-            oDue.Sort((a, b) => a.m_dDueTime != b.m_dDueTime ? a.m_dDueTime.CompareTo(b.m_dDueTime) : a.m_lOrder.CompareTo(b.m_lOrder));
-            foreach (DelayedCall oCall in oDue)
+            // By due time, then in the order they were made (the list's order; OrderBy keeps it).
+            foreach (DelayedCall oCall in ms_oInvokes.FindAll(oCall => oCall.m_dDueTime <= dNow).OrderBy(oCall => oCall.m_dDueTime))
             {
                 // Skips calls cancelled meanwhile.
                 if (!ms_oInvokes.Remove(oCall)) continue;
@@ -199,7 +196,6 @@ namespace UnityEngine
             oCall.m_rTarget = a_rTarget;
             oCall.m_sMethodName = a_sMethodName;
             oCall.m_dDueTime = Time.ms_dTime + Math.Max(0f, a_fTime);
-            oCall.m_lOrder = ms_lInvokeOrder++;
             ms_oInvokes.Add(oCall);
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not the engine itself): LayerMask's layer names (built-in ones plus the project's).
+// Stand-in for the Unity engine (not the engine itself): LayerMask's layer names, both ways (built-in ones plus the project's).
 using System;
 
 namespace UnityEngine
@@ -11,6 +11,12 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             return layerName == null ? -1 : Array.IndexOf(ms_aLayerNames, layerName);
+        }
+
+        public static string LayerToName(int layer)
+        {
+            if (layer < 0 || layer >= ms_aLayerNames.Length) return "";
+            return ms_aLayerNames[layer] ?? "";
         }
     }
 }

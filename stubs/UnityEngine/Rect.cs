@@ -15,6 +15,11 @@ namespace UnityEngine
             m_fX = x; m_fY = y; m_fWidth = width; m_fHeight = height;
         }
 
+        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
+        {
+            return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
+        }
+
         public float x { get { return m_fX; } set { m_fX = value; } }
         public float y { get { return m_fY; } set { m_fY = value; } }
         public float width { get { return m_fWidth; } set { m_fWidth = value; } }
