@@ -1,15 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class SurfaceModeTests {
-  private static AccessoryGroup Group(string a_sName, params Accessory[] a_rPrefabs) {
-    AccessoryGroup oGroup = new AccessoryGroup();
-    oGroup.groupName = a_sName;
-    oGroup.accessoryPrefabs.AddRange(a_rPrefabs);
-    return oGroup;
-  }
-
   /// <summary>
   /// Where the camera sees the surface through a viewport point, in metres from its bottom-left
   /// corner.
@@ -28,21 +20,16 @@ public class SurfaceModeTests {
   [Fact]
   public void GoingToARoofLaysOutItsGroupsAndShowsTheTools() {
     TestScene oScene = new TestScene();
-    Accessory rWindow = oScene.scene.prefabs["window"];
-    Accessory rRidge = Object.Instantiate(rWindow, rWindow.transform.parent);
-    rRidge.name = "ridge";
-    rRidge.draggingController.snapOnRidgePole = rRidge.gameObject.AddComponent<DraggingConstraint_SnapAndParentOnRidgePole>();
-    oScene.scene.iconsGroups.roofAccessoryGroups = new List<AccessoryGroup> { Group("A", rWindow, rWindow), Group("B", rRidge), Group("C", rWindow) };
-
     string sOutput = oScene.Run("go roofleft 12 2");
     Assert.Contains("on RoofLeft, tools shown", sOutput);
-    // Groups of 0.21, 0.1 and 0.1 with 0.02 gaps: 0.45 wide, centred on the anchor.
-    Assert.Contains("toolbar at -0.225, size 0.45: A at 0 (window window) B at 0.23 (ridge) C at 0.35 (window)", sOutput);
-    Assert.Equal(0.1f / 1.2f, oScene.scene.iconsGroups.GetComponentInChildren<Accessory>().transform.lossyScale.x, 4);
+    // Groups of 0.21 and 0.1 with a 0.02 gap: 0.33 wide, centred on the anchor.
+    Assert.Contains("toolbar at -0.165, size 0.33: Roof at 0 (skylight vent) Ridge at 0.23 (ridgevent)", sOutput);
+    // The 3 m skylight fits a 0.1 icon.
+    Assert.Equal(0.1f / 3f, oScene.scene.iconsGroups.GetComponentInChildren<Accessory>().transform.lossyScale.y, 4);
 
     // A single-pitch roof has no ridge: the ridge group is empty and takes no slot.
     sOutput = oScene.Run("building pitch single", "tab");
-    Assert.Contains("toolbar at -0.165, size 0.33: A at 0 (window window) C at 0.23 (window)", sOutput);
+    Assert.Contains("toolbar at -0.105, size 0.21: Roof at 0 (skylight vent)", sOutput);
 
     sOutput = oScene.Run("leave");
     Assert.Contains("no surface, tools hidden\ntoolbar hidden", sOutput.Replace("\r", ""));
