@@ -46,6 +46,7 @@ public static partial class SceneBuilder {
     rLink.surfaceDraggingInfos = rSurfaceDragger;
 
     DropValidators rDropValidators = AddDropValidators(rDoor);
+    AddValidator<CantDropOnFirstAndLastColumn>(rDropValidators);
     AddValidator<CantDropOnSurfaceStuds>(rDropValidators);
     AddValidator<CantDropOnSurfaceForbiddenZone>(rDropValidators);
     AddValidator<CantDropOnOtherAccessory>(rDropValidators);

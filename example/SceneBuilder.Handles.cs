@@ -17,7 +17,7 @@ public static partial class SceneBuilder {
       rMover.transformToDrag = oHandle.transform;
       rMover.draggingMovementCamera = a_oScene.camera;
       HandleDraggingConstraint[] rConstraints = eType == ESelectionHandleType.Left || eType == ESelectionHandleType.Right
-        ? new HandleDraggingConstraint[] { oHandle.AddComponent<HandleDraggingConstraint_SnapOnStud>() }
+        ? new HandleDraggingConstraint[] { oHandle.AddComponent<HandleDraggingConstraint_SnapOnStud>(), oHandle.AddComponent<HandleDraggingConstraint_SnapOnSurfaceStuds>() }
         : new HandleDraggingConstraint[] { oHandle.AddComponent<HandleDraggingConstraint_SnapOnGirt>(), oHandle.AddComponent<HandleDraggingConstraint_SnapOnSurfaceGirts>() };
       SizeHandle rSizeHandle = oHandle.AddComponent<SizeHandle>();
       rSizeHandle.handleType = eType;

@@ -53,6 +53,24 @@ public class DraggingConstraint_SnapBottomOnStandardGirt : AccessoryComponent
         float fAccessoryHeight = rAccessory.size.Height;
         float fHalfAccessoryHeight = fAccessoryHeight * 0.5f;
 
+        // For example, height 2 with the centre at y 3.1 gives a bottom of 2.1. If the nearest
+        // candidate is 2.2, the centre moves to 3.2.
+        float fYValueToSnap = oPosition.y - fHalfAccessoryHeight;
+        float fSnappedValue;
+        if(SnapBottom(fYValueToSnap, fAccessoryHeight, out fSnappedValue))
+        {
+            oPosition.y = fSnappedValue + fHalfAccessoryHeight;
+            rAccessory.transform.localPosition = oPosition;
+        }
+    }
+
+    /// <summary>
+    /// Snaps a bottom edge, for an accessory of that height at its abscissa, to ground level or to
+    /// a standard girt height.
+    /// </summary>
+    public bool SnapBottom(float a_fBottom, float a_fHeight, out float a_fSnappedBottom)
+    {
+        float fAccessoryHeight = a_fHeight;
         List<float> listStandardGirtsHeights = StandardGirtsHeights.Instance.GetStandardGirtsHeights(surfaceDragger.Surface.surfaceType);
         List<float> listPossibleHeights = new List<float>();
 
@@ -93,15 +111,7 @@ public class DraggingConstraint_SnapBottomOnStandardGirt : AccessoryComponent
             }
         }
 
-        // For example, height 2 with the centre at y 3.1 gives a bottom of 2.1. If the nearest
-        // candidate is 2.2, the centre moves to 3.2.
-        float fYValueToSnap = oPosition.y - fHalfAccessoryHeight;
-        float fSnappedValue;
-        if(SnapUtility.Snap(fYValueToSnap, float.PositiveInfinity, listPossibleHeights, out fSnappedValue, ESnapMode.BiDirectionnal, 0.01f))
-        {
-            oPosition.y = fSnappedValue + fHalfAccessoryHeight;
-            rAccessory.transform.localPosition = oPosition;
-        }
+        return SnapUtility.Snap(a_fBottom, float.PositiveInfinity, listPossibleHeights, out a_fSnappedBottom, ESnapMode.BiDirectionnal, 0.01f);
     }
 
     //--------------------------------------------------------------------------------------------------

@@ -1,10 +1,48 @@
 using UnityEngine;
 
 /// <summary>
-/// The whole surface's counterpart of HandleDraggingConstraint_SnapOnStud's bay bounds.
+/// The whole surface's counterpart of HandleDraggingConstraint_SnapOnStud: holds the horizontal
+/// handles of an accessory across bays within the surface's outline and off the other accessories'
+/// bands at its heights.
 /// </summary>
 public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstraint {
   private const float mc_fTolerance = 0.1f;
+
+  private void LateUpdate() {
+    if (DraggingHandle.IsDragging && SizeHandle.IsHorizontal) {
+      float fLeft, fRight;
+      GetBounds(SelectedAccessory, Surface, out fLeft, out fRight);
+      Vector3 f3LocalPosition = Surface.Origin.InverseTransformPoint(DraggedTransform.position);
+      f3LocalPosition.x = Mathf.Clamp(f3LocalPosition.x, fLeft, fRight);
+      DraggedTransform.position = Surface.Origin.TransformPoint(f3LocalPosition);
+    }
+  }
+
+  /// <summary>
+  /// The outline's width bounds, narrowed by the first and last columns and by the other
+  /// accessories' bands in the inter-girts areas at the accessory's heights, in every bay, with the
+  /// zone's thickness kept from them, as CantDropOnFirstAndLastColumn and CantDropOnSurfaceStuds
+  /// ask. A band bounds the side it lies on from the accessory's centre. In the surface's frame.
+  /// </summary>
+  public static void GetBounds(Accessory a_rAccessory, BuildingSurface a_rSurface, out float a_fLeft, out float a_fRight) {
+    GetWidthBounds(a_rAccessory, a_rSurface, out a_fLeft, out a_fRight);
+    float fX = a_rAccessory.transform.localPosition.x;
+    float fThickness = Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+    float fColumnFace = Parameters_Columns.Instance.ColumnHalfWidth + fThickness;
+    a_fLeft = Mathf.Max(a_fLeft, fColumnFace);
+    a_fRight = Mathf.Min(a_fRight, a_rSurface.Polygon.ComputeLocalWidth() - fColumnFace);
+    foreach (InterGirtsArea rArea in a_rAccessory.draggingController.interGirtsAreasDraggingInfos.HorizontalInterGirtsAreaList) {
+      float fBayX = rArea.Bay.transform.localPosition.x;
+      Stud rOwnStud = rArea.GetAccessoryStud(a_rAccessory);
+      foreach (Stud rStud in rArea.Studs.StudsList) {
+        if (rStud != rOwnStud && rStud.Anchor.Max + fBayX <= fX) {
+          a_fLeft = Mathf.Max(a_fLeft, rStud.Anchor.Max + fBayX + fThickness);
+        } else if (rStud != rOwnStud && rStud.Anchor.Min + fBayX >= fX) {
+          a_fRight = Mathf.Min(a_fRight, rStud.Anchor.Min + fBayX - fThickness);
+        }
+      }
+    }
+  }
 
   /// <summary>
   /// The surface outline's width is read at the accessory's bottom and top edges, in the

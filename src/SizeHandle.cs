@@ -14,14 +14,14 @@ public class SizeHandle : MonoBehaviour {
   public bool IsHorizontal { get { return handleType == ESelectionHandleType.Left || handleType == ESelectionHandleType.Right; } }
 
   /// <summary>
-  /// Vertical handles of an accessory across bays are held on the whole surface's girts, the others
-  /// in the accessory's bay.
+  /// The handles of an accessory across bays are held on the whole surface's girts and studs, the
+  /// others in the accessory's bay.
   /// </summary>
   public void Select(Accessory a_rAccessory) {
     selectedAccessory = a_rAccessory;
     bool bAcrossBays = a_rAccessory.draggingController.interGirtsAreasDraggingInfos != null;
     foreach (HandleDraggingConstraint rConstraint in GetComponents<HandleDraggingConstraint>()) {
-      rConstraint.enabled = IsHorizontal || (rConstraint is HandleDraggingConstraint_SnapOnSurfaceGirts) == bAcrossBays;
+      rConstraint.enabled = (rConstraint is HandleDraggingConstraint_SnapOnSurfaceGirts || rConstraint is HandleDraggingConstraint_SnapOnSurfaceStuds) == bAcrossBays;
     }
   }
 
@@ -46,6 +46,12 @@ public class SizeHandle : MonoBehaviour {
 
     Vector3 f3Handle = rAccessoryTransform.parent.InverseTransformPoint(transform.position);
     Vector2 f2Size = selectedAccessory.size.Size;
+    // An accessory whose bottom snaps on a standard height (a door) has its bottom handle taken to
+    // it here, so that its top stays.
+    DraggingConstraint_SnapBottomOnStandardGirt rSnapBottom = selectedAccessory.GetComponent<DraggingConstraint_SnapBottomOnStandardGirt>();
+    if (handleType == ESelectionHandleType.Bottom && rSnapBottom != null) {
+      rSnapBottom.SnapBottom(f3Handle.y, f3Position.y + f2Extent.y - f3Handle.y, out f3Handle.y);
+    }
     switch (handleType) {
       case ESelectionHandleType.Left: f2Size.x = f3Position.x + f2Extent.x - f3Handle.x; f3Position.x = f3Handle.x + f2Size.x * 0.5f; break;
       case ESelectionHandleType.Right: f2Size.x = f3Handle.x - (f3Position.x - f2Extent.x); f3Position.x = f3Handle.x - f2Size.x * 0.5f; break;

@@ -20,28 +20,16 @@ public class SizeHandles : MonoBehaviour {
   }
 
   /// <summary>
-  /// Around the accessory's centre, as far as its bay's studs, zones and outline allow; across bays,
-  /// as far as the other bands and the surface's outline allow.
+  /// Within the type's range, then around the accessory's centre, as far as its bay's studs, zones
+  /// and outline allow; across bays, as far as the columns, the other bands and the surface's
+  /// outline allow.
   /// </summary>
   public void SetWidth(float a_fWidth) {
+    a_fWidth = InRange(a_fWidth, m_rSelectedAccessory.accessoryParameters.AccessoryParameters.width);
     if (IsAcrossBays) {
       float fLeft, fRight;
-      HandleDraggingConstraint_SnapOnSurfaceStuds.GetWidthBounds(m_rSelectedAccessory, Surface, out fLeft, out fRight);
+      HandleDraggingConstraint_SnapOnSurfaceStuds.GetBounds(m_rSelectedAccessory, Surface, out fLeft, out fRight);
       float fX = m_rSelectedAccessory.transform.localPosition.x;
-      // Other accessories' bands in the areas it covers, in the surface's frame, bound it too,
-      // with the zone's thickness kept from them.
-      float fThickness = Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
-      foreach (InterGirtsArea rArea in m_rSelectedAccessory.draggingController.interGirtsAreasDraggingInfos.InterGirtsAreaList) {
-        float fBayX = rArea.Bay.transform.localPosition.x;
-        Stud rOwnStud = rArea.GetAccessoryStud(m_rSelectedAccessory);
-        foreach (Stud rStud in rArea.Studs.StudsList) {
-          if (rStud != rOwnStud && rStud.Anchor.Max + fBayX <= fX) {
-            fLeft = Mathf.Max(fLeft, rStud.Anchor.Max + fBayX + fThickness);
-          } else if (rStud != rOwnStud && rStud.Anchor.Min + fBayX >= fX) {
-            fRight = Mathf.Min(fRight, rStud.Anchor.Min + fBayX - fThickness);
-          }
-        }
-      }
       m_rSelectedAccessory.size.Width = Mathf.Min(a_fWidth, 2f * Mathf.Min(fX - fLeft, fRight - fX));
     } else {
       m_rSelectedAccessory.size.Width = HandleDraggingConstraint_SnapOnStud.ComputeConstrainedSize(a_fWidth, m_rSelectedAccessory, Bay, InterGirtsArea);
@@ -49,9 +37,11 @@ public class SizeHandles : MonoBehaviour {
   }
 
   /// <summary>
-  /// In a bay the height grows around the centre; across bays the bottom stays and the top is held.
+  /// Within the type's range, then in a bay the height grows around the centre; across bays the
+  /// bottom stays and the top is held.
   /// </summary>
   public void SetHeight(float a_fHeight) {
+    a_fHeight = InRange(a_fHeight, m_rSelectedAccessory.accessoryParameters.AccessoryParameters.height);
     if (IsAcrossBays) {
       Transform rTransform = m_rSelectedAccessory.transform;
       Vector3 f3Position = rTransform.localPosition;
@@ -107,6 +97,10 @@ public class SizeHandles : MonoBehaviour {
     }
     f3Position.y = fBottom + fHeight * 0.5f;
     Place(f3Position);
+  }
+
+  private static float InRange(float a_fValue, AccessoryDimension a_oDimension) {
+    return Mathf.Clamp(a_fValue, a_oDimension.rangeMin, a_oDimension.RangeMax);
   }
 
   private bool IsAcrossBays { get { return m_rSelectedAccessory.draggingController.interGirtsAreasDraggingInfos != null; } }

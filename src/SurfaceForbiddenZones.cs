@@ -29,13 +29,16 @@ public class SurfaceForbiddenZones {
   }
 
   /// <summary>
-  /// Each other zone's height span, yMin to yMax.
+  /// The height span, yMin to yMax, of each other zone above or below the accessory: those whose
+  /// width span overlaps the accessory's (touching does not count).
   /// </summary>
   public List<SnapAnchor> GetVerticalAnchors(Accessory a_rAccessory) {
     List<SnapAnchor> oAnchors = new List<SnapAnchor>();
+    float fLeft = a_rAccessory.transform.localPosition.x - a_rAccessory.size.Extent.x;
+    float fRight = a_rAccessory.transform.localPosition.x + a_rAccessory.size.Extent.x;
 
     foreach (SurfaceForbiddenZone rZone in m_oForbiddenZones) {
-      if (!ReferenceEquals(rZone.Accessory, a_rAccessory)) {
+      if (!ReferenceEquals(rZone.Accessory, a_rAccessory) && rZone.RectangleBounds.xMin < fRight && rZone.RectangleBounds.xMax > fLeft) {
         oAnchors.Add(new SnapAnchor(rZone.RectangleBounds.yMin, rZone.RectangleBounds.yMax));
       }
     }

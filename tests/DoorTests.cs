@@ -20,6 +20,8 @@ public class DoorTests {
     }
 
     Assert.Contains("window1: refused", oScene.Run("drop window 7 2.9"));
+    // Over the first column, as a window is.
+    Assert.Contains("door2: refused", oScene.Run("drop door 0.5 1.5"));
     Assert.Equal(EDraggableObjectState.OnIcon, oScene.Named("window1").draggableObject.DraggableObjectState);
     Accessory rWindow = oScene.Hold("window", 7f, 2.9f);
     Assert.False(rWindow.GetComponent<CantDropOnStud>().IsPlacementValid(rLeft));

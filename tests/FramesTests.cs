@@ -109,9 +109,17 @@ public class FramesTests {
     oZones.AddForbiddenZone(rB, new Vector2(5f, 1f), new Vector2(2f, 1f));
     Assert.Equal(2, oZones.ForbiddenZonesList.Count);
 
+    // Vertically, the zones above or below: those whose width span overlaps the accessory's.
+    rA.size = rA.gameObject.AddComponent<AccessorySize>();
+    rB.size = rB.gameObject.AddComponent<AccessorySize>();
+    rA.transform.localPosition = new Vector3(5f, 5f, 0f);
+    rB.transform.localPosition = new Vector3(2.9f, 5f, 0f);
     Equal(new[] { 0.5f, 1.5f }, Spans(oZones.GetVerticalAnchors(rA)));
     Equal(new[] { 0f, 3f }, Spans(oZones.GetVerticalAnchors(rB)));
     Equal(new[] { 1.5f }, oZones.GetVerticalValues(rA, 1f, 3f).ToArray());
+    rB.transform.localPosition = new Vector3(3f, 5f, 0f);
+    Assert.Empty(oZones.GetVerticalAnchors(rB));
+    rB.transform.localPosition = new Vector3(2f, 5f, 0f);
     Equal(new[] { 0.9f, 3.1f }, Spans(oZones.GetHorizontalAnchors(rA, 3f, 0.1f)));
 
     TestScene oScene = new TestScene();

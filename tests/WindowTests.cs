@@ -98,8 +98,10 @@ public class WindowTests {
     oScene.MoveHeld(rWindow, 3f, 1.73f);
     Assert.Equal(1.75f, rWindow.transform.localPosition.y, 3);
     Assert.True(rWindow.GetComponent<GirtDraggingInfos>().SnappedOnCenter);
-    // Another window's zone: the bottom sits on its top, out of reach of the girts and the middle.
-    oScene.Run("drop window 9 1.7");
+    // The zone of another window below: the bottom sits on its top, out of reach of the girts and
+    // the middle. One beside it, in another bay, does not count, though its top is nearer.
+    oScene.MoveHeld(rWindow, 3f, 2.9f);
+    oScene.Run("drop window 3.2 1.7", "drop window 9 1.76");
     oScene.MoveHeld(rWindow, 3f, 2.77f);
     Assert.Equal(2.7f, rWindow.transform.localPosition.y, 3);
   }
