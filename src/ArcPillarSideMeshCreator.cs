@@ -12,10 +12,6 @@ public class ArcPillarSideMeshCreator : PillarMeshCreator
 
     public EArcPillarSide PillarSide
     {
-        get
-        {
-            return m_ePillarSide;
-        }
         set
         {
             m_ePillarSide = value;

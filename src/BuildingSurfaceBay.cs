@@ -20,10 +20,7 @@ public class BuildingSurfaceBay : MonoBehaviour {
   /// <summary>
   /// A braced bay holds wind bracing.
   /// </summary>
-  public bool Braced {
-    get { return m_bBraced; }
-    set { m_bBraced = value; }
-  }
+  public bool Braced { get { return m_bBraced; } }
 
   /// <summary>
   /// The part of the surface's outline over this bay, in bay coordinates (this transform's XY

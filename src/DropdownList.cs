@@ -8,8 +8,6 @@ public class DropdownList : MonoBehaviour {
   public List<string> items = new List<string>();
   public int selectedIndex = 0;
 
-  public List<string> Items { get { return items; } }
-
   /// <summary>
   /// -1 when the list is empty; otherwise kept within the items.
   /// </summary>
@@ -20,7 +18,6 @@ public class DropdownList : MonoBehaviour {
       }
       return Mathf.Clamp(selectedIndex, 0, items.Count - 1);
     }
-    set { selectedIndex = value; }
   }
 
   /// <summary>

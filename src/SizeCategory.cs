@@ -21,10 +21,7 @@ public class SizeCategory : MonoBehaviour {
 
   public static SizeCategory Instance { get { return ms_oInstance; } }
 
-  public ESizeCategory SelectedSizeCategory {
-    get { return selectedSizeCategory; }
-    set { selectedSizeCategory = value; }
-  }
+  public ESizeCategory SelectedSizeCategory { get { return selectedSizeCategory; } }
 
   private void Awake() {
     if (ms_oInstance == null) {

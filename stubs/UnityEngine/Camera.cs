@@ -7,21 +7,16 @@ namespace UnityEngine
         [SerializeField] private float m_fNearClipPlane = 0.3f;
         [SerializeField] private int m_iPixelWidth = 1600;
         [SerializeField] private int m_iPixelHeight = 900;
-        [SerializeField] private float m_fAspect = -1f;
 
         // Vertical, in degrees.
-        public float fieldOfView { get { return m_fFieldOfView; } set { m_fFieldOfView = value; } }
+        public float fieldOfView { get { return m_fFieldOfView; } }
 
-        // The screen size in pixels; set by the host (read-only in Unity). 1600 x 900 by default.
-        public int pixelWidth { get { return m_iPixelWidth; } set { m_iPixelWidth = value; } }
-        public int pixelHeight { get { return m_iPixelHeight; } set { m_iPixelHeight = value; } }
+        // The screen size in pixels, 1600 x 900.
+        public int pixelWidth { get { return m_iPixelWidth; } }
+        public int pixelHeight { get { return m_iPixelHeight; } }
 
-        // Width over height: the pixel ratio unless set explicitly.
-        public float aspect
-        {
-            get { return m_fAspect > 0f ? m_fAspect : (float)m_iPixelWidth / m_iPixelHeight; }
-            set { m_fAspect = value; }
-        }
+        // Width over height: the pixel ratio.
+        public float aspect { get { return (float)m_iPixelWidth / m_iPixelHeight; } }
 
         private float HalfHeightAtUnitDepth { get { return Mathf.Tan(m_fFieldOfView * 0.5f * Mathf.Deg2Rad); } }
 

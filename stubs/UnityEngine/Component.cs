@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (not the engine itself): Component, the base of everything attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -25,13 +23,10 @@ namespace UnityEngine
         internal override bool IsAlive { get { return !m_bDestroyed && (object)m_rGameObject != null; } }
 
         public T GetComponent<T>() { return m_rGameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_rGameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_rGameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return m_rGameObject.GetComponents(type); }
         public T GetComponentInChildren<T>() { return m_rGameObject.GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return m_rGameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_rGameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_rGameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return m_rGameObject.GetComponentInParent<T>(); }
     }
 }

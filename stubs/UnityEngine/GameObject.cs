@@ -102,16 +102,6 @@ namespace UnityEngine
             return oResult.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> oResult = new List<Component>();
-            foreach (Component rComponent in m_oComponents)
-                if (type.IsInstanceOfType(rComponent)) oResult.Add(rComponent);
-            return oResult.ToArray();
-        }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
         // Depth first, this object first; inactive objects are skipped unless includeInactive.
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -128,24 +118,11 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> oResult = new List<T>();
             CollectComponentsInChildren(oResult, includeInactive);
             return oResult.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform rTransform = m_rTransform; (object)rTransform != null; rTransform = rTransform.parent)
-            {
-                if (!rTransform.gameObject.activeInHierarchy) continue;
-                T rFound = rTransform.gameObject.GetComponent<T>();
-                if (rFound != null) return rFound;
-            }
-            return default(T);
         }
 
         private void CollectComponents<T>(List<T> a_oResult)

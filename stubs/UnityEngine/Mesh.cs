@@ -17,7 +17,6 @@ namespace UnityEngine
         // One colour per vertex, or none.
         public Color[] colors
         {
-            get { return (Color[])m_aColors.Clone(); }
             set
             {
                 if (value != null && value.Length != 0 && value.Length != m_aVertices.Length)

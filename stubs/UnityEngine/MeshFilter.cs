@@ -8,7 +8,6 @@ namespace UnityEngine
 
         public Mesh sharedMesh
         {
-            get { return m_rSharedMesh; }
             set { m_rSharedMesh = value; m_bOwnsMesh = false; }
         }
 
@@ -24,7 +23,6 @@ namespace UnityEngine
                 }
                 return m_rSharedMesh;
             }
-            set { m_rSharedMesh = value; m_bOwnsMesh = true; }
         }
     }
 }

@@ -20,10 +20,8 @@ namespace UnityEngine
             return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
         }
 
-        public float x { get { return m_fX; } set { m_fX = value; } }
-        public float y { get { return m_fY; } set { m_fY = value; } }
-        public float width { get { return m_fWidth; } set { m_fWidth = value; } }
-        public float height { get { return m_fHeight; } set { m_fHeight = value; } }
+        public float width { get { return m_fWidth; } }
+        public float height { get { return m_fHeight; } }
 
         public float xMin { get { return Math.Min(m_fX, m_fX + m_fWidth); } }
         public float xMax { get { return Math.Max(m_fX, m_fX + m_fWidth); } }

@@ -31,7 +31,6 @@ namespace UnityEngine
                 }
                 return m_rSharedMaterial;
             }
-            set { m_rSharedMaterial = value; m_bOwnsMaterial = true; }
         }
     }
 }

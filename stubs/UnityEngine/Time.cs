@@ -6,8 +6,6 @@ namespace UnityEngine
         internal static double ms_dTime = 0.0;
         private static float ms_fDeltaTime = 0f;
 
-        // Seconds since the start of the run, at the beginning of the current frame.
-        public static float time { get { return (float)ms_dTime; } }
         public static float deltaTime { get { return ms_fDeltaTime; } }
 
         internal static void Advance(float a_fDeltaTime)

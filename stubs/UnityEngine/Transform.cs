@@ -57,7 +57,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         // Local point to world point, with scale, rotation and position of every level.
         public Vector3 TransformPoint(Vector3 position)
@@ -117,10 +116,6 @@ namespace UnityEngine
             if ((object)m_rParent != null) m_rParent.m_oChildren.Remove(this);
             m_rParent = null;
         }
-
-        public int childCount { get { return m_oChildren.Count; } }
-
-        public Transform GetChild(int index) { return m_oChildren[index]; }
 
         public bool IsChildOf(Transform parent)
         {
