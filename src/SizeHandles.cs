@@ -125,4 +125,25 @@ public class SizeHandles : MonoBehaviour {
       rOnPlacementChange();
     }
   }
+
+  /// <summary>
+  /// The side nearer the front goes to the typed value, turned by the position dimension into the
+  /// surface's frame, then snaps to a third of a panel. A value out of the dimension's range or a
+  /// refused placement leaves the accessory where it stood.
+  /// </summary>
+  public bool SetThirdsPosition(float a_fLeft) {
+    DraggingConstraint_ThirdOfAPanel rThirds = m_rSelectedAccessory.GetComponent<DraggingConstraint_ThirdOfAPanel>();
+    AccessoryDimension oDimension = rThirds.PositionDimension;
+    if (a_fLeft < oDimension.rangeMin || a_fLeft > oDimension.RangeMax) {
+      return false;
+    }
+    float fLeft = oDimension.localToWorld != null ? oDimension.localToWorld(a_fLeft) : a_fLeft;
+    Transform rTransform = m_rSelectedAccessory.transform;
+    Vector3 f3Previous = rTransform.localPosition;
+    rTransform.localPosition = new Vector3(fLeft + m_rSelectedAccessory.size.Extent.x, f3Previous.y, f3Previous.z);
+    rThirds.UpdateConstraint();
+    bool bValid = m_rSelectedAccessory.IsPlacementValid(Surface);
+    Place(bValid ? rTransform.localPosition : f3Previous);
+    return bValid;
+  }
 }

@@ -81,12 +81,19 @@ public class RoofTests {
   [Fact]
   public void TypedThirdsPositionLandsOnAThirdOfAPanel() {
     TestScene oScene = new TestScene();
-    string sOutput = oScene.Run("building length 30.5", "edit roofleft", "drop vent 10.2 3", "thirds vent1 7.1", "thirds vent1 0.2",
-      "edit roofright", "drop vent 10.2 3", "thirds vent2 7.4");
+    oScene.Run("building length 30.5", "edit roofright", "drop vent 10.2 3", "edit roofleft", "drop vent 10.2 3");
+    SizeHandles rSizeHandles = oScene.scene.sizeHandles;
+    Accessory rVent = oScene.Named("vent2");
+    rSizeHandles.Select(rVent);
     // Measured from the front, where the left roof's x ends: its side at 7, its centre at 30.5 - 7 - 0.5.
-    Assert.Contains("vent1: at 7 along the roof, placed, on RoofLeft at (23, 3)", sOutput);
-    Assert.Contains("vent1: at 0 along the roof, refused, on RoofLeft at (23, 3)", sOutput);
-    TestScene.AssertAt(7.833f, 3f, oScene.Named("vent2"));
+    Assert.True(rSizeHandles.SetThirdsPosition(7.1f));
+    TestScene.AssertAt(23f, 3f, rVent);
+    // Within a panel of the side it is refused and stays.
+    Assert.False(rSizeHandles.SetThirdsPosition(0.2f));
+    TestScene.AssertAt(23f, 3f, rVent);
+    rSizeHandles.Select(oScene.Named("vent1"));
+    Assert.True(rSizeHandles.SetThirdsPosition(7.4f));
+    TestScene.AssertAt(7.833f, 3f, oScene.Named("vent1"));
     Assert.Contains("error: thirds: window1", oScene.Run("edit left", "drop window 3 1.7", "thirds window1 3"));
   }
 }
