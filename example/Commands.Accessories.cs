@@ -40,17 +40,13 @@ public partial class Commands {
   }
 
   /// <summary>
-  /// The surface is edited and the camera placed square in front of it, far enough to see it whole.
+  /// The surface is edited and the view goes to it, its centre (the polygon plane's, at the centre of
+  /// the outline's bounds) as the picking point; frames run until the camera is there.
   /// </summary>
   public void EditSurface(BuildingSurface a_rSurface) {
     ModeManager.Instance.BeginSurfaceMode(a_rSurface);
-    Transform rPlane = a_rSurface.Polygon.polygonXYPlaneTransform;
-    Vector2 f2Size = a_rSurface.Polygon.ComputeLocalSize();
-    Camera rCamera = m_oScene.camera;
-    float fTan = Mathf.Tan(rCamera.fieldOfView * 0.5f * Mathf.Deg2Rad);
-    float fDistance = 1.2f * Mathf.Max(f2Size.y * 0.5f / fTan, f2Size.x * 0.5f / (fTan * rCamera.aspect));
-    rCamera.transform.position = rPlane.TransformPoint(new Vector3(0f, 0f, -fDistance));
-    rCamera.transform.rotation = rPlane.rotation;
+    m_oScene.viewPointController.GoToSurface(a_rSurface, mc_fViewInterpolationTime, a_rSurface.Polygon.polygonXYPlaneTransform.position);
+    RunFrames(ViewInterpolationFrames());
     m_oOutput.WriteLine("editing " + a_rSurface.surface);
   }
 

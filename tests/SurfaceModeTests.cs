@@ -60,8 +60,10 @@ public class SurfaceModeTests {
     Assert.True(Quaternion.Inverse(rPlane.rotation) * rCamera.rotation == Quaternion.identity);
 
     // Once there, the camera stays where another puts it until the view point moves.
-    oScene.Run("edit front");
-    Assert.True((rCamera.position - rViewPoint.position).magnitude > 1f);
+    Vector3 f3Elsewhere = rViewPoint.position + Vector3.up * 2f;
+    rCamera.position = f3Elsewhere;
+    oScene.Run("frames 5");
+    AssertNear(f3Elsewhere, rCamera.position);
   }
 
   [Fact]
