@@ -62,10 +62,18 @@ public partial class Commands {
     BuildingSurface rSurface = EditedSurface();
     Vector2 f2Target = new Vector2(Float(a_sArgs, 2), Float(a_sArgs, 3));
     Accessory rAccessory = AccessoryFactory.Instance.CreateAccessory(rPrefab, m_oScene.iconAnchor);
-    rAccessory.name = a_sArgs[1] + (m_oScene.accessories.Count(rItem => rItem.name.StartsWith(a_sArgs[1])) + 1);
+    rAccessory.name = NewName(a_sArgs[1]);
     m_oScene.accessories.Add(rAccessory);
     RunFrames(1);
     Drag(rAccessory, rSurface, f2Target);
+  }
+
+  /// <summary>
+  /// The type followed by how many of that type were made, this one included (deleted ones count,
+  /// so names stay unique).
+  /// </summary>
+  private string NewName(string a_sType) {
+    return a_sType + (m_oScene.accessories.Count(rItem => rItem.accessoryParameters.accessoryID == a_sType) + 1);
   }
 
   private void MoveAccessory(Accessory a_rAccessory, float a_fX, float a_fY) {

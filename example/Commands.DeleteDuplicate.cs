@@ -39,8 +39,7 @@ public partial class Commands {
     BuildingSurface rSurface = ModeManager.Instance.EditedSurface;
     if (rSurface != null) {
       foreach (Accessory rCopy in rSurface.Accessories.GetComponentsInChildren<Accessory>().Where(rItem => !m_oScene.accessories.Contains(rItem))) {
-        string sType = rCopy.accessoryParameters.accessoryID;
-        rCopy.name = sType + (m_oScene.accessories.Count(rItem => rItem.name.StartsWith(sType)) + 1);
+        rCopy.name = NewName(rCopy.accessoryParameters.accessoryID);
         m_oScene.accessories.Add(rCopy);
       }
     }

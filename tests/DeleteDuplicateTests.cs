@@ -21,7 +21,8 @@ public class DeleteDuplicateTests {
   [Fact]
   public void DuplicatingDragsACopyPlacedBesideTheSource() {
     TestScene oScene = new TestScene();
-    oScene.Run("edit left", "drop window 3 1.7");
+    // A window row is not counted as a window in the names.
+    oScene.Run("edit left", "drop windowrow 21 1.7", "drop window 3 1.7");
     Accessory rSource = oScene.Named("window1");
     rSource.size.Width = 1.5f;
     oScene.Run("press duplicateon", "touch window1", "press duplicate");
@@ -32,7 +33,7 @@ public class DeleteDuplicateTests {
     string sOutput = oScene.Run("place 15 1.7", "list");
     Assert.Contains("window1: on Left at (3, 1.7) size 1.5 x 1", sOutput);
     Assert.Contains("window2: on Left at (15, 1.7) size 1.5 x 1, bay 2", sOutput);
-    Assert.Equal(2, oScene.scene.Surface(ESurface.Left).Accessories.GetAccessoryList().Count);
+    Assert.Equal(3, oScene.scene.Surface(ESurface.Left).Accessories.GetAccessoryList().Count);
   }
 
   [Fact]
