@@ -12,8 +12,8 @@ public partial class Scene {
 }
 
 public static partial class SceneBuilder {
-  // The toolbar's groups: a name, then the prefabs' names; a name with no prefab is left out.
-  private static readonly string[][] ms_sWallGroups = { new[] { "Openings", "window", "door" } };
+  // The toolbar's groups: a name, then the prefabs' names.
+  private static readonly string[][] ms_sWallGroups = { new[] { "Openings", "window", "windowrow", "door" } };
   private static readonly string[][] ms_sRoofGroups = { new[] { "Roof", "skylight", "vent" }, new[] { "Ridge", "ridgevent" } };
   // The view point of the first surface: square in front of its centre, this far.
   private const float mc_fViewDistance = 6f;
@@ -77,10 +77,7 @@ public static partial class SceneBuilder {
       AccessoryGroup oGroup = new AccessoryGroup();
       oGroup.groupName = sGroup[0];
       for (int i = 1; i < sGroup.Length; ++i) {
-        Accessory rPrefab;
-        if (a_oScene.prefabs.TryGetValue(sGroup[i], out rPrefab)) {
-          oGroup.accessoryPrefabs.Add(rPrefab);
-        }
+        oGroup.accessoryPrefabs.Add(a_oScene.prefabs[sGroup[i]]);
       }
       oGroups.Add(oGroup);
     }
