@@ -1,5 +1,4 @@
 // Commands of the building and of the pricing document.
-using System.Collections.Generic;
 
 public partial class Commands {
   private void RegisterBuildingCommands() {

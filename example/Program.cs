@@ -2,7 +2,6 @@
 // commands one a line from the file named on the command line or from standard input, runs
 // frames between them, and prints what each job gives back.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 public static class Program {
