@@ -52,7 +52,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour {
   public bool rainWaterSystem = true;
 
   /// <summary>
-  /// Raised by every setter below, after the value has changed.
+  /// Raised by every setter below, after the value has changed; not when it is set to its own value.
   /// </summary>
   public System.Action onChange;
 
@@ -60,12 +60,12 @@ public class BuildingShapeAndDimensions : MonoBehaviour {
 
   public float Width {
     get { return width; }
-    set { width = value; NotifyChange(); }
+    set { if (width != value) { width = value; NotifyChange(); } }
   }
 
   public float Length {
     get { return length; }
-    set { length = value; NotifyChange(); }
+    set { if (length != value) { length = value; NotifyChange(); } }
   }
 
   /// <summary>
@@ -74,7 +74,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour {
   /// </summary>
   public float Height {
     get { return eaveHeight; }
-    set { eaveHeight = value; NotifyChange(); }
+    set { if (eaveHeight != value) { eaveHeight = value; NotifyChange(); } }
   }
 
   /// <summary>
@@ -95,7 +95,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour {
   /// </summary>
   public float RoofSlope {
     get { return roofSlope; }
-    set { roofSlope = value; NotifyChange(); }
+    set { if (roofSlope != value) { roofSlope = value; NotifyChange(); } }
   }
 
   /// <summary>
@@ -132,14 +132,14 @@ public class BuildingShapeAndDimensions : MonoBehaviour {
 
   public ERoofType RoofType {
     get { return roofType; }
-    set { roofType = value; NotifyChange(); }
+    set { if (roofType != value) { roofType = value; NotifyChange(); } }
   }
 
   public bool RainWaterSystem { get { return rainWaterSystem; } }
 
   public int SideWallBayCount {
     get { return sideWallBayCount; }
-    set { sideWallBayCount = value; NotifyChange(); }
+    set { if (sideWallBayCount != value) { sideWallBayCount = value; NotifyChange(); } }
   }
 
   /// <summary>
@@ -163,6 +163,9 @@ public class BuildingShapeAndDimensions : MonoBehaviour {
   /// Braces or unbraces side-wall bay a_iBayIndex (0 at the front) on both side walls.
   /// </summary>
   public void SetSideWallBayBraced(int a_iBayIndex, bool a_bBraced) {
+    if (IsSideWallBayBraced(a_iBayIndex) == a_bBraced) {
+      return;
+    }
     bracedSideWallBays.Remove(a_iBayIndex);
     if (a_bBraced) {
       bracedSideWallBays.Add(a_iBayIndex);

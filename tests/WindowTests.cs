@@ -36,7 +36,10 @@ public class WindowTests {
   [Fact]
   public void ABuildingChangeRemovesTheAccessories() {
     TestScene oScene = new TestScene();
-    oScene.Run("edit left", "drop window 3 1.7", "building width 16");
+    // Set to what it is already, nothing changes.
+    oScene.Run("edit left", "drop window 3 1.7", "building width 12", "unbrace 1");
+    Assert.True(oScene.scene.accessories[0] != null);
+    oScene.Run("building width 16");
     Assert.True(oScene.scene.accessories[0] == null);
     Assert.Empty(oScene.scene.Surface(ESurface.Left).Accessories.GetAccessoryList());
   }
