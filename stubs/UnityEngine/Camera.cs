@@ -3,13 +3,11 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
+        // The field of view: vertical, in degrees.
         [SerializeField] private float m_fFieldOfView = 60f;
         [SerializeField] private float m_fNearClipPlane = 0.3f;
         [SerializeField] private int m_iPixelWidth = 1600;
         [SerializeField] private int m_iPixelHeight = 900;
-
-        // Vertical, in degrees.
-        public float fieldOfView { get { return m_fFieldOfView; } }
 
         // The screen size in pixels, 1600 x 900.
         public int pixelWidth { get { return m_iPixelWidth; } }
