@@ -17,7 +17,7 @@ public class CantDropOnStud : DropValidator
 		BuildingSurfaceBay rBay = rAccessory.draggingController.bayDraggingInfos.Bay;
 		
 		InterGirtsAreas oInterGirtsAreas = WallFrames.Instance.GetInterGirtsAreas(a_rSurface, rBay);
-		List<InterGirtsArea> oInterGirtsAreaList = oInterGirtsAreas.InterGirtsAreaList;
+		List<InterGirtsArea> oInterGirtsAreaList = oInterGirtsAreas != null ? oInterGirtsAreas.InterGirtsAreaList : new List<InterGirtsArea>();
 		
 		float fLocalPositionY = rAccessory.transform.localPosition.y;
 		

@@ -31,7 +31,8 @@ public class CantDropOnSurfaceStuds : DropValidator
 		foreach(InterGirtsArea rInterGirtsArea in rAccessory.draggingController.interGirtsAreasDraggingInfos.InterGirtsAreaList)
 		{
 			// The accessory's own stud anchor, excluded below.
-			SnapAnchor rAccessoryAnchor = rInterGirtsArea.GetAccessoryStud(rAccessory).Anchor;
+			Stud rAccessoryStud = rInterGirtsArea.GetAccessoryStud(rAccessory);
+			SnapAnchor rAccessoryAnchor = rAccessoryStud != null ? rAccessoryStud.Anchor : null;
 			BuildingSurfaceBay rBay = rInterGirtsArea.Bay;
 			
 			float fBayX = rBay.transform.localPosition.x;

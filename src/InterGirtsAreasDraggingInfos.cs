@@ -55,7 +55,9 @@ public class InterGirtsAreasDraggingInfos : DraggingInfos
 			// This is true when the bay is among those the accessory currently overlaps.
 			bool						bIsBayIntersected	= baysDraggingInfos.Bays.Contains( rBay );
 			
-			List<InterGirtsArea>		oInterGirtsAreas	= WallFrames.Instance.GetInterGirtsAreas( surfaceDragger.Surface, rBay ).InterGirtsAreaList;
+			// A bay with no inter-girt areas adds none.
+			InterGirtsAreas				rInterGirtsAreas	= WallFrames.Instance.GetInterGirtsAreas( surfaceDragger.Surface, rBay );
+			List<InterGirtsArea>		oInterGirtsAreas	= rInterGirtsAreas != null ? rInterGirtsAreas.InterGirtsAreaList : new List<InterGirtsArea>();
 			
 			float						fAccessorySegmentMin	= 0f;
 			float						fAccessorySegmentMax	= 0f;

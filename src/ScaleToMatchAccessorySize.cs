@@ -24,13 +24,16 @@ public class ScaleToMatchAccessorySize : AccessoryComponent
                 accessorySize = rAccessory.size;
             }
         }
-        accessorySize.onSizeChange += UpdateScale;
+        // Still none when the renderer has no accessory: nothing to follow.
+        if(accessorySize != null)
+            accessorySize.onSizeChange += UpdateScale;
         UpdateScale();
     }
 
     private void OnDestroy()
     {
-        accessorySize.onSizeChange -= UpdateScale;
+        if(accessorySize != null)
+            accessorySize.onSizeChange -= UpdateScale;
     }
 
     private void UpdateScale()

@@ -237,6 +237,9 @@ public class SurfaceStudsDraggingInfos : DraggingInfos
 		if( constrainsToBay == true ) 
 		{
 			// test for surface bay
+			// Refreshed on demand, as SnapOnCenter does, since a forced update skips it.
+			if( bayDraggingInfos.Bay == null )
+				bayDraggingInfos.UpdateInfos();
 			BuildingSurfaceBay		rBay			= bayDraggingInfos.Bay;
 			
 			float					fBayPosition	= rBay.transform.localPosition.x;

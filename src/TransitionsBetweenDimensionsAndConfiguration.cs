@@ -28,11 +28,6 @@ public class TransitionsBetweenDimensionsAndConfiguration : MonoBehaviour {
 	private bool								m_bConfigurationVisible;
 
 	// LIFECYCLE =====================================================================
-	private void Awake() {
-		// Subscribing in Awake means the handler is in place before any Start can launch a mode
-		// category. The static event is released in OnDestroy.
-		ModeManager.onLaunchModeCategory += OnLaunchModeCategory;
-	}
 	private void Start() {
 		m_oDimensionsFadeTransition						= gkAlphaTransition_RendererMaterial.CreateTransition(dimensionsRenderers, false, gameObject);
 		m_oDimensionsFadeTransition.InitializeTransition(1f, 0f, 1f, fadeDuration);
@@ -58,6 +53,10 @@ public class TransitionsBetweenDimensionsAndConfiguration : MonoBehaviour {
 		OnCloseDimensionHUDEnd();
 		OnHideDimensionEnd();
 		OnHideConfigurationEnd();
+
+		// Subscribed once the transitions exist: a category launched earlier finds the screens in
+		// the closed state set above. The static event is released in OnDestroy.
+		ModeManager.onLaunchModeCategory += OnLaunchModeCategory;
 	}
 	private void OnDestroy() {
 		ModeManager.onLaunchModeCategory -= OnLaunchModeCategory;

@@ -78,9 +78,6 @@ public class Transitions_UIScreens : MonoBehaviour {
 	private gkAnimationTransition			m_oProjectAppearTransition;
 
 	// LIFECYCLE =====================================================================
-	void Awake() {
-		ModeManager.onLaunchModeCategory += OnLaunchModeCategory;
-	}
 	void Start () {
 		m_oBackgroundFadeTransition					= gkAlphaTransition_VertexColor.CreateTransition(backgroundVertexColor, gameObject);
 		m_oBackgroundFadeTransition.InitializeTransition(0f, 0f, 1f, transitionDuration);
@@ -95,6 +92,9 @@ public class Transitions_UIScreens : MonoBehaviour {
 			// Each pass-through screen starts inactive.
 			passthroughAnimation.Initialize(gameObject, transitionDuration);
 		}
+
+		// Subscribed once the transitions exist, so the handler never meets them unset.
+		ModeManager.onLaunchModeCategory += OnLaunchModeCategory;
 	}
 	void OnDestroy () {
 		ModeManager.onLaunchModeCategory -= OnLaunchModeCategory;

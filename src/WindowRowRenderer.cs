@@ -22,10 +22,11 @@ public class WindowRowRenderer : AccessoryComponent
         Accessory rAccessory = accessoryRenderer.Accessory;
 
         m_rWindowRowParameters = rAccessory.windowRowParameters;
-        rAccessory.size.onSizeChange += OnWindowRowChange;
 
+        // Without row parameters there is no row to rebuild.
         if (m_rWindowRowParameters != null)
         {
+            rAccessory.size.onSizeChange += OnWindowRowChange;
             m_rWindowRowParameters.onWindowRowChange += OnWindowRowChange;
         }
     }

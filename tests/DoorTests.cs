@@ -22,6 +22,9 @@ public class DoorTests {
     Assert.Contains("window1: refused", oScene.Run("drop window 7 2.9"));
     // Over the first column, as a window is.
     Assert.Contains("door2: refused", oScene.Run("drop door 0.5 1.5"));
+    // Back on its icon it holds no band in the areas it last covered; its check still answers.
+    Accessory rRefused = oScene.Named("door2");
+    Assert.Null(Record.Exception(() => rRefused.GetComponent<CantDropOnSurfaceStuds>().IsPlacementValid(rLeft)));
     Assert.Equal(EDraggableObjectState.OnIcon, oScene.Named("window1").draggableObject.DraggableObjectState);
     Accessory rWindow = oScene.Hold("window", 7f, 2.9f);
     Assert.False(rWindow.GetComponent<CantDropOnStud>().IsPlacementValid(rLeft));
