@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 [AddComponentMenu("PrivozaSmallBuildings/PricingDocumentGenerator")]
 public class PricingDocumentGenerator : MonoBehaviour
@@ -263,7 +264,7 @@ public class PricingDocumentGenerator : MonoBehaviour
             {
                 AddSideWall(rSurface, oBuilding);
             }
-            else
+            else if (rSurface.surfaceType == ESurfaceType.EndWall)
             {
                 AddEndWall(rSurface, oBuilding);
             }
@@ -298,13 +299,13 @@ public class PricingDocumentGenerator : MonoBehaviour
         
         SetParameter("Spans", GetSpans());
         SetParameter("Slopes", GetSlopes());
-        SetParameter("EaveHeightLeft", BuildingShapeAndDimensions.Instance.Height.ToString());
-        SetParameter("EaveHeightRight", BuildingShapeAndDimensions.Instance.RightHeight.ToString());
+        SetParameter("EaveHeightLeft", BuildingShapeAndDimensions.Instance.Height.ToString(CultureInfo.InvariantCulture));
+        SetParameter("EaveHeightRight", BuildingShapeAndDimensions.Instance.RightHeight.ToString(CultureInfo.InvariantCulture));
 
         // Clear heights are set equal to the eave heights.
-        SetParameter("ClearHeightLeft", BuildingShapeAndDimensions.Instance.Height.ToString());
-        SetParameter("ClearHeightRight", BuildingShapeAndDimensions.Instance.RightHeight.ToString());
-        SetParameter("Length", BuildingShapeAndDimensions.Instance.Length.ToString());
+        SetParameter("ClearHeightLeft", BuildingShapeAndDimensions.Instance.Height.ToString(CultureInfo.InvariantCulture));
+        SetParameter("ClearHeightRight", BuildingShapeAndDimensions.Instance.RightHeight.ToString(CultureInfo.InvariantCulture));
+        SetParameter("Length", BuildingShapeAndDimensions.Instance.Length.ToString(CultureInfo.InvariantCulture));
     }
 
     string GetUserText(string a_oUserText, string a_oDefaultText)
@@ -326,12 +327,12 @@ public class PricingDocumentGenerator : MonoBehaviour
         {
             // Four fields, with the roof slope in the first field and, for double pitch, the last:
             // slope 10 gives "10;0;0;0" or "10;0;0;10".
-            return fRoofSlope + ";0;0;0";
+            return fRoofSlope.ToString(CultureInfo.InvariantCulture) + ";0;0;0";
         }
 
         else
         {
-            return fRoofSlope + ";0;0;" + fRoofSlope;
+            return fRoofSlope.ToString(CultureInfo.InvariantCulture) + ";0;0;" + fRoofSlope.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -341,7 +342,7 @@ public class PricingDocumentGenerator : MonoBehaviour
 
 		if (BuildingShapeAndDimensions.Instance.RoofType == ERoofType.SinglePitch)
         {
-            return fWidth + ";0;0;0";
+            return fWidth.ToString(CultureInfo.InvariantCulture) + ";0;0;0";
         }
 
         else
@@ -349,7 +350,7 @@ public class PricingDocumentGenerator : MonoBehaviour
 			// A double-pitch roof is split into two equal spans: width 12 gives "6;0;0;6", and
 			// single pitch gives "12;0;0;0".
 			fWidth = fWidth * 0.5f;
-			return fWidth + ";0;0;" + fWidth;
+			return fWidth.ToString(CultureInfo.InvariantCulture) + ";0;0;" + fWidth.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -408,7 +409,7 @@ public class PricingDocumentGenerator : MonoBehaviour
         {
             oFrame.SetAttribute("EWName", GetSurfaceName(a_rSurface));
         }
-		oFrame.SetAttribute("tributarySpacing", ComputeTributarySpacing(a_rSurface).ToString());
+		oFrame.SetAttribute("tributarySpacing", ComputeTributarySpacing(a_rSurface).ToString(CultureInfo.InvariantCulture));
 		// The axis is the 1-based position in BuildingSurfaces.Instance.Surfaces, counted over all
 		// surfaces.
 		oFrame.SetAttribute("axis", (a_iSurfaceIndex + 1).ToString());
@@ -444,8 +445,8 @@ public class PricingDocumentGenerator : MonoBehaviour
         oColumnElement.SetAttribute("type", a_oColumnType);
         oColumnElement.SetAttribute("jackName", string.Empty);
         oColumnElement.SetAttribute("jackFrameReplaced", "no");
-        oColumnElement.SetAttribute("xpos", rBay.transform.localPosition.x.ToString());
-        oColumnElement.SetAttribute("height", a_fEaveHeight.ToString());
+        oColumnElement.SetAttribute("xpos", rBay.transform.localPosition.x.ToString(CultureInfo.InvariantCulture));
+        oColumnElement.SetAttribute("height", a_fEaveHeight.ToString(CultureInfo.InvariantCulture));
         oColumnElement.SetAttribute("negativeLevel", "0.000");
         oColumnElement.SetAttribute("straight", "no");
         oColumnElement.SetAttribute("freeStanding", "no");
@@ -474,7 +475,7 @@ public class PricingDocumentGenerator : MonoBehaviour
     {
         XmlElement oRoofSystem = AddObject("Roof-system", a_oParentXmlElement);
         oRoofSystem.SetAttribute("ySign", "1");
-        oRoofSystem.SetAttribute("meanSlope", BuildingShapeAndDimensions.Instance.RoofSlope.ToString());
+        oRoofSystem.SetAttribute("meanSlope", BuildingShapeAndDimensions.Instance.RoofSlope.ToString(CultureInfo.InvariantCulture));
         oRoofSystem.SetAttribute("intSheetingType", string.Empty);
         oRoofSystem.SetAttribute("sheetingType", GetRoofSheetingType());
         oRoofSystem.SetAttribute("thickness", string.Empty);
@@ -501,8 +502,8 @@ public class PricingDocumentGenerator : MonoBehaviour
         {
             XmlElement oPeakElement = AddObject("Peak", oRoofSystem);
             oPeakElement.SetAttribute("name", "Peak");
-            oPeakElement.SetAttribute("slope1", BuildingShapeAndDimensions.Instance.RoofSlope.ToString());
-            oPeakElement.SetAttribute("slope2", (-BuildingShapeAndDimensions.Instance.RoofSlope).ToString());
+            oPeakElement.SetAttribute("slope1", BuildingShapeAndDimensions.Instance.RoofSlope.ToString(CultureInfo.InvariantCulture));
+            oPeakElement.SetAttribute("slope2", (-BuildingShapeAndDimensions.Instance.RoofSlope).ToString(CultureInfo.InvariantCulture));
 
             BuildingSurface rBuildingSurface = BuildingSurfaces.Instance.GetSurface(ESurface.RoofLeft);
             float fRoofSurfaceHeight = BuildingShapeAndDimensions.Instance.RoofSurfaceHeight;
@@ -532,7 +533,7 @@ public class PricingDocumentGenerator : MonoBehaviour
     {
         XmlElement oSlope = AddObject("Roof-slope", a_oParentXmlElement);
         // The right slope is written negated: a slope of 15 becomes −15.
-        oSlope.SetAttribute("slope", (BuildingShapeAndDimensions.Instance.RoofSlope * (a_rSurface.surface == ESurface.RoofRight ? -1.0f : 1.0f)).ToString());
+        oSlope.SetAttribute("slope", (BuildingShapeAndDimensions.Instance.RoofSlope * (a_rSurface.surface == ESurface.RoofRight ? -1.0f : 1.0f)).ToString(CultureInfo.InvariantCulture));
 
         XmlElement oEvacuation = AddObject("Water-evacuation", oSlope);
 
@@ -543,7 +544,7 @@ public class PricingDocumentGenerator : MonoBehaviour
             for (var i = 0; i < 3; i++)
             {
                 XmlElement oDownspout = AddObject("Downspout", oEvacuation);
-                oDownspout.SetAttribute("length", BuildingShapeAndDimensions.Instance.Height.ToString());
+                oDownspout.SetAttribute("length", BuildingShapeAndDimensions.Instance.Height.ToString(CultureInfo.InvariantCulture));
                 oDownspout.SetAttribute("orientation", "V");
 
                 AddCondition(a_rSurface, EConditionType.GE, oDownspout);
@@ -552,7 +553,7 @@ public class PricingDocumentGenerator : MonoBehaviour
 
             XmlElement oGutter = AddObject("Gutter", oEvacuation);
             oGutter.SetAttribute("start", "0.000");
-            oGutter.SetAttribute("end", BuildingShapeAndDimensions.Instance.Length.ToString());
+            oGutter.SetAttribute("end", BuildingShapeAndDimensions.Instance.Length.ToString(CultureInfo.InvariantCulture));
             oGutter.SetAttribute("type", "GE");
 
             // Every gutter gets two NULL conditions, both for this surface.
@@ -656,8 +657,8 @@ public class PricingDocumentGenerator : MonoBehaviour
             oAccessoryXmlElement.SetAttribute("publicationInEcho", "Y");
             oAccessoryXmlElement.SetAttribute("type", a_oAccessoryType);
 
-            oAccessoryXmlElement.SetAttribute("inputHeight", rAccessory.size.Height.ToString());
-            oAccessoryXmlElement.SetAttribute("inputWidth", rAccessory.size.Width.ToString());
+            oAccessoryXmlElement.SetAttribute("inputHeight", rAccessory.size.Height.ToString(CultureInfo.InvariantCulture));
+            oAccessoryXmlElement.SetAttribute("inputWidth", rAccessory.size.Width.ToString(CultureInfo.InvariantCulture));
             oAccessoryXmlElement.SetAttribute("quantity", rAccessoryTypesOccurances[a_oAccessoryType].ToString());
 
             AddSubComponent(rAccessory, rAccessoryToSurfaceLookup[rAccessory], oAccessoryXmlElement);
@@ -911,8 +912,8 @@ public class PricingDocumentGenerator : MonoBehaviour
         }
 
         XmlElement oPoint = AddObject("Point", oSegment);
-        oPoint.SetAttribute("x", a_f2StartPosition.x.ToString());
-        oPoint.SetAttribute("y", a_f2StartPosition.y.ToString());
+        oPoint.SetAttribute("x", a_f2StartPosition.x.ToString(CultureInfo.InvariantCulture));
+        oPoint.SetAttribute("y", a_f2StartPosition.y.ToString(CultureInfo.InvariantCulture));
 
         AddCondition(a_rSurface, a_eConditionType, oSegment);
     }
@@ -999,27 +1000,27 @@ public class PricingDocumentGenerator : MonoBehaviour
                 AddMatrix("scale", "z", "-1", a_rParentXmlElement);
                 AddMatrix("rot", "x", oHalfPI, a_rParentXmlElement);
                 AddMatrix("rot", "z", oThreeHalfPI, a_rParentXmlElement);
-                AddMatrix("trans", "x", BuildingShapeAndDimensions.Instance.Length.ToString(), a_rParentXmlElement);
-                AddMatrix("trans", "y", BuildingShapeAndDimensions.Instance.Width.ToString(), a_rParentXmlElement);
+                AddMatrix("trans", "x", BuildingShapeAndDimensions.Instance.Length.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+                AddMatrix("trans", "y", BuildingShapeAndDimensions.Instance.Width.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
                 break;
 
             case ESurface.Left:
                 AddMatrix("scale", "z", "-1", a_rParentXmlElement);
                 AddMatrix("rot", "x", oHalfPI, a_rParentXmlElement);
                 AddMatrix("rot", "z", oPI, a_rParentXmlElement);
-                AddMatrix("trans", "x", BuildingShapeAndDimensions.Instance.Length.ToString(), a_rParentXmlElement);
+                AddMatrix("trans", "x", BuildingShapeAndDimensions.Instance.Length.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
                 break;
 
             case ESurface.Right:
                 AddMatrix("scale", "z", "-1", a_rParentXmlElement);
                 AddMatrix("rot", "x", oHalfPI, a_rParentXmlElement);
-                AddMatrix("trans", "y", BuildingShapeAndDimensions.Instance.Width.ToString(), a_rParentXmlElement);
+                AddMatrix("trans", "y", BuildingShapeAndDimensions.Instance.Width.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
                 break;
 
             case ESurface.RoofLeft:
-				AddMatrix("scale", "y", ComputeSlopeMatrixScale().ToString(), a_rParentXmlElement);
-				AddMatrix("rot", "x", ComputeSlopeMatrixRotation().ToString(), a_rParentXmlElement);
-				AddMatrix("trans", "z", BuildingShapeAndDimensions.Instance.Height.ToString(), a_rParentXmlElement);
+				AddMatrix("scale", "y", ComputeSlopeMatrixScale().ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+				AddMatrix("rot", "x", ComputeSlopeMatrixRotation().ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+				AddMatrix("trans", "z", BuildingShapeAndDimensions.Instance.Height.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
                 break;
 
             case ESurface.RoofRight:
@@ -1027,11 +1028,11 @@ public class PricingDocumentGenerator : MonoBehaviour
 				// and raised to eave height, so the scale and rotation act about y = Width instead
 				// of y = 0. Matrix3D elements are written in call order, so reordering these calls
 				// changes the sequence in the output.
-				AddMatrix("trans", "y", (BuildingShapeAndDimensions.Instance.Width * -1.0f).ToString(), a_rParentXmlElement);
-				AddMatrix("scale", "y", ComputeSlopeMatrixScale().ToString(), a_rParentXmlElement);
-				AddMatrix("rot", "x", ComputeSlopeMatrixRotation().ToString(), a_rParentXmlElement);
-				AddMatrix("trans", "y", BuildingShapeAndDimensions.Instance.Width.ToString(), a_rParentXmlElement);
-				AddMatrix("trans", "z", BuildingShapeAndDimensions.Instance.Height.ToString(), a_rParentXmlElement);
+				AddMatrix("trans", "y", (BuildingShapeAndDimensions.Instance.Width * -1.0f).ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+				AddMatrix("scale", "y", ComputeSlopeMatrixScale().ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+				AddMatrix("rot", "x", ComputeSlopeMatrixRotation().ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+				AddMatrix("trans", "y", BuildingShapeAndDimensions.Instance.Width.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
+				AddMatrix("trans", "z", BuildingShapeAndDimensions.Instance.Height.ToString(CultureInfo.InvariantCulture), a_rParentXmlElement);
                 break;
         }
     }
@@ -1085,7 +1086,7 @@ public class PricingDocumentGenerator : MonoBehaviour
     {
         XmlElement oAxis = AddObject(a_oAxisNodeName, a_rParentXmlElement);
         oAxis.SetAttribute("globalRef", (a_iBayIndex + 1).ToString());
-        oAxis.SetAttribute("xPos", a_fAxisPosition.ToString());
+        oAxis.SetAttribute("xPos", a_fAxisPosition.ToString(CultureInfo.InvariantCulture));
 
         string oType = "I";
 
@@ -1107,10 +1108,10 @@ public class PricingDocumentGenerator : MonoBehaviour
         {
             float fRoofSurfaceHeight = BuildingShapeAndDimensions.Instance.RoofSurfaceHeight;
 
-            oAxis.SetAttribute("leftLengthRoofSlope", fRoofSurfaceHeight.ToString());
+            oAxis.SetAttribute("leftLengthRoofSlope", fRoofSurfaceHeight.ToString(CultureInfo.InvariantCulture));
 
             // A single-pitch roof has no right slope, so its length is 0.
-            oAxis.SetAttribute("rightLengthRoofSlope", (BuildingShapeAndDimensions.Instance.RoofType == ERoofType.SinglePitch ? 0.0f : fRoofSurfaceHeight).ToString());
+            oAxis.SetAttribute("rightLengthRoofSlope", (BuildingShapeAndDimensions.Instance.RoofType == ERoofType.SinglePitch ? 0.0f : fRoofSurfaceHeight).ToString(CultureInfo.InvariantCulture));
         }
     }
 

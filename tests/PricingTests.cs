@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using Xunit;
@@ -40,6 +41,22 @@ public class PricingTests {
     Assert.Equal(fRoofSurfaceHeight, float.Parse(All(oDocument, "//Roof-system/Peak/Point")[0].GetAttribute("y")), 3);
     Assert.Equal(new[] { "15", "-15" }, Attributes(oDocument, "//Roof-slope", "slope"));
     Assert.Equal(new[] { "6", "6", "6", "6", "6", "6" }, Attributes(oDocument, "//Downspout", "length"));
+    // The roofs are in the roof system only, not end walls.
+    Assert.Equal(new[] { "EWFront", "EWBack" }, Attributes(oDocument, "/Project/Building/Endwall//Surface", "name"));
+  }
+
+  [Fact]
+  public void NumbersUseADotUnderACommaLocale() {
+    TestScene oScene = new TestScene();
+    CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+    try {
+      XmlDocument oDocument = oScene.Pricing("building width 15.5", "building slope 12.5");
+      XmlElement rBuilding = All(oDocument, "/Project/Building")[0];
+      Assert.Equal("7.75;0;0;7.75", rBuilding.GetAttribute("spans"));
+      Assert.Equal("12.5", Attributes(oDocument, "//Roof-slope", "slope")[0]);
+    } finally {
+      CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+    }
   }
 
   [Fact]
