@@ -62,7 +62,7 @@ public class DraggingConstraint_KeepOnePanelFromSide : MonoBehaviour
         float fLength = a_rSurface.Polygon.ComputeLocalWidth();
         float fPanelWidth = BuildingShapeAndDimensions.Instance.GetPanelWidth(a_rSurface.surfaceType);
         a_fMin = fPanelWidth;
-        a_fMax = ConstraintOnPanel(fLength - fPanelWidth, fPanelWidth);
+        a_fMax = ConstraintOnPanel(fLength - fPanelWidth, fPanelWidth) * fPanelWidth;
 
         //Case of roof left
         if (a_rSurface.surface == ESurface.RoofLeft)

@@ -116,8 +116,8 @@ public class GirtDraggingInfos : DraggingInfos
 			iFlagIndex ++;
 		}
 
-		// Is on center
-		if( iFlagWithBestSnap == 0 ) 
+		// Is on center (index 0 is the centre candidate only when the update is not forced)
+		if( !a_bForced && iFlagWithBestSnap == 0 ) 
 		{
 			m_bSnappedOnCenter		= true;
 		}

@@ -140,7 +140,7 @@ public class SurfaceViewPointController : BuildingSurfaceAttribute {
 		if( oSurface == null )
 			m_rTarget = null;
 		else
-			m_rTarget = oSurface.transform;
+			m_rTarget = oSurface.Polygon.polygonXYPlaneTransform;
 	}
 	
 	/// <summary>

@@ -201,8 +201,10 @@ public class WindowRowParameters : AccessoryPlugin
 
     private void OnWidthChange()
     {
-        // If the clamped count differs, SetWindowCount also re-clamps the spacing.
+        // If the clamped count differs, SetWindowCount also re-clamps the spacing; else it is
+        // re-clamped here, the width having changed its maximum.
         WindowCount = WindowCount; // To Clamp window count
+        WindowSpacing = WindowSpacing; // To Clamp window spacing
     }
 
     private void OnReturnToIconTransform()

@@ -79,5 +79,10 @@ public class AccessoryRenderingTests {
     WindowRowRendererElement[] oElements = rRow.GetComponentsInChildren<WindowRowRendererElement>();
     Assert.Equal(3, oElements.Length);
     Assert.Equal((2.3f - 0.4f) / 3f, oElements[2].accessorySize.Width, 3);
+    // Narrower with the same count: the spacing comes down to what the width leaves, (2.1 - 3 x 0.6) / 2.
+    rRow.WindowSpacing = 0.25f;
+    oScene.Run("size windowrow1 width 2.1");
+    Assert.Equal(3, rRow.WindowCount);
+    Assert.Equal(0.15f, rRow.WindowSpacing, 3);
   }
 }

@@ -18,6 +18,12 @@ public class RoofTests {
     TestScene.AssertAt(4f, 3f, oScene.Named("skylight4"));
     TestScene.AssertAt(2f, 3f, oScene.Named("skylight5"));
     Assert.Equal(2, oScene.scene.Surface(ESurface.RoofLeft).Accessories.GetAccessoryList().Count);
+
+    // 1.5 m panels on a 31 m roof: its side stops at 28.5, where the panel before the last whole
+    // one ends, not at 19, their count.
+    oScene.scene.dimensions.roofPanelWidth = 1.5f;
+    oScene.Run("building length 31", "edit roofright", "drop skylight 29 3");
+    Assert.Equal(28f, oScene.Named("skylight6").transform.localPosition.x, 3);
   }
 
   [Fact]
