@@ -19,7 +19,7 @@ public abstract class AccessoryGroupedVertexMeshBase : AccessorySizeAttribute
         return Vector3.zero;
     }
 
-    protected virtual void UpdateGroupedVertexMesh(GroupedVertexMesh a_rGroupedVertexMesh, AccessorySize m_rAccessorySize)
+    protected virtual void UpdateGroupedVertexMesh(GroupedVertexMesh a_rGroupedVertexMesh, AccessorySize a_rAccessorySize)
     {
     }
 

@@ -32,10 +32,10 @@ public class BaysDraggingInfos : DraggingInfos
         foreach (BuildingSurfaceBay rBay in rSurface.Bays.BayList)
         {
             float fBayAbscissa = rBay.transform.localPosition.x;
-            float fLength = fBayAbscissa + rBay.bayLength;
+            float fBayEndAbscissa = fBayAbscissa + rBay.bayLength;
             // Every bay overlapping the span is kept, so an accessory across a bay boundary lists
             // both bays.
-            if(gkSegment1DUtility.SegmentIntersectsSegment_MinMax(fMinProjectedAbscissa, fMaxProjectedAbscissa, fBayAbscissa, fLength))
+            if(gkSegment1DUtility.SegmentIntersectsSegment_MinMax(fMinProjectedAbscissa, fMaxProjectedAbscissa, fBayAbscissa, fBayEndAbscissa))
             {
                 m_oBays.Add(rBay);
             }

@@ -19,10 +19,10 @@ public class BluePrintSideWallBaySelector : MonoBehaviour {
 			return m_iSelectedSideWallBayIndex; 
 		}
 		set {
-			int iWallIndex							= EnsureSelectedIndexIsValid(value);
+			int iBayIndex							= EnsureSelectedIndexIsValid(value);
 			// The event fires only when the clamped index actually changes.
-			if (m_iSelectedSideWallBayIndex != iWallIndex) {
-				m_iSelectedSideWallBayIndex			= iWallIndex;
+			if (m_iSelectedSideWallBayIndex != iBayIndex) {
+				m_iSelectedSideWallBayIndex			= iBayIndex;
 
 				if (onBluePrintSideBaySelect != null) {
 					onBluePrintSideBaySelect(m_iSelectedSideWallBayIndex); 

@@ -21,19 +21,19 @@ public class CantDropOnStud : DropValidator
 		
 		float fLocalPositionY = rAccessory.transform.localPosition.y;
 		
-		InterGirtsArea rGoodInterGirtsAreasGirt = null;
+		InterGirtsArea rGoodInterGirtsArea = null;
 		
 		foreach(InterGirtsArea oInterGirtsArea in oInterGirtsAreaList)
 		{
 			if(fLocalPositionY >= oInterGirtsArea.Bottom-overlapTolerance && fLocalPositionY <= oInterGirtsArea.Top+overlapTolerance)
 			{
-				rGoodInterGirtsAreasGirt = oInterGirtsArea;
+				rGoodInterGirtsArea = oInterGirtsArea;
 				// The first match wins. Adjacent areas sharing a girt can both match within the
 				// tolerance.
 				break;
 			}
 		}
-		if(rGoodInterGirtsAreasGirt!=null)
+		if(rGoodInterGirtsArea!=null)
 		{
 			// Compute occupied zone by the accessory :
 			float fWidth = rAccessory.size.Width;
@@ -45,12 +45,12 @@ public class CantDropOnStud : DropValidator
 			Vector3 f3LocalPosition = rBay.transform.InverseTransformPoint(rAccessory.transform.position);
 			float fLocalPositionX = f3LocalPosition.x;
 			
-			Stud rAccessoryStud = rGoodInterGirtsAreasGirt.GetAccessoryStud(rAccessory);
+			Stud rAccessoryStud = rGoodInterGirtsArea.GetAccessoryStud(rAccessory);
 			
 			SnapAnchor rAccessoryStudAnchor = null;
 			if(rAccessoryStud!=null)
 				rAccessoryStudAnchor = rAccessoryStud.Anchor;
-			List<SnapAnchor> oStudAnchors = rGoodInterGirtsAreasGirt.Studs.Anchors;
+			List<SnapAnchor> oStudAnchors = rGoodInterGirtsArea.Studs.Anchors;
 			
 			// Check if we will overlapped one stud :
 			

@@ -99,8 +99,8 @@ public class DraggingConstraint_KeepOnePanelFromSide : MonoBehaviour
         Vector3 oPos = rAccessory.transform.localPosition;
         // Using half the width as margin keeps both edges of the accessory inside the limits, not
         // just its centre.
-        float fWidth = rAccessory.size.Width * 0.5f;
-        oPos.x = ConstrainPosition(oPos.x, a_rSurface, fWidth);
+        float fHalfWidth = rAccessory.size.Width * 0.5f;
+        oPos.x = ConstrainPosition(oPos.x, a_rSurface, fHalfWidth);
         rAccessory.transform.localPosition = oPos;
     }
 
@@ -108,14 +108,14 @@ public class DraggingConstraint_KeepOnePanelFromSide : MonoBehaviour
     /// Returns the panel quotient rounded up when it is within 0.1 below the next integer,
     /// otherwise rounded down. For example, 5.95 gives 6 and 5.8 gives 5.
     /// </summary>
-    private static float ConstraintOnPanel(float a_fPosition, float a_fPanelWidth)
+    private static float ConstraintOnPanel(float a_fLength, float a_fPanelWidth)
     {
         float fTolerance = 0.1f;
-        float fTemp = a_fPosition / a_fPanelWidth;
-        float fLowerValue = Mathf.Floor(a_fPosition / a_fPanelWidth);
-        float fUpperValue = Mathf.Ceil(a_fPosition / a_fPanelWidth);
+        float fPanelQuotient = a_fLength / a_fPanelWidth;
+        float fLowerValue = Mathf.Floor(a_fLength / a_fPanelWidth);
+        float fUpperValue = Mathf.Ceil(a_fLength / a_fPanelWidth);
 
-        if (Mathf.Abs(fUpperValue - fTemp) < fTolerance)
+        if (Mathf.Abs(fUpperValue - fPanelQuotient) < fTolerance)
         {
             return fUpperValue;
         }

@@ -56,26 +56,26 @@ public class DraggingConstraint_LinkDimensionList : AccessoryComponent
         // The comparison is exact on floats, so a width missing from the list leaves the height
         // unchanged. The loop does not stop at a match, so with duplicate widths the last one
         // wins. The height list must be at least as long as the width list.
-        List<float> listHeight = m_rAccessoryParameters.width.valuesList;
-        for (int i = 0; i < listHeight.Count; ++i)
+        List<float> listWidth = m_rAccessoryParameters.width.valuesList;
+        for (int i = 0; i < listWidth.Count; ++i)
         {
-            if (listHeight[i] == m_rAccessorySize.Width)
+            if (listWidth[i] == m_rAccessorySize.Width)
             {
-                List<float> listWidth = m_rAccessoryParameters.height.valuesList;
-                m_rAccessorySize.Height = listWidth[i];
+                List<float> listHeight = m_rAccessoryParameters.height.valuesList;
+                m_rAccessorySize.Height = listHeight[i];
             }
         }
     }
 
     private void AccordWidthToHeight()
     {
-        List<float> listWidth = m_rAccessoryParameters.height.valuesList;
-        for (int i = 0; i < listWidth.Count; ++i)
+        List<float> listHeight = m_rAccessoryParameters.height.valuesList;
+        for (int i = 0; i < listHeight.Count; ++i)
         {
-            if (listWidth[i] == m_rAccessorySize.Height)
+            if (listHeight[i] == m_rAccessorySize.Height)
             {
-                List<float> listHeight = m_rAccessoryParameters.width.valuesList;
-                m_rAccessorySize.Width = listHeight[i];
+                List<float> listWidth = m_rAccessoryParameters.width.valuesList;
+                m_rAccessorySize.Width = listWidth[i];
             }
         }
     }

@@ -37,8 +37,8 @@ public class DraggingConstraint_SurfacePanel : MonoBehaviour
         float fLength = a_rSurface.Polygon.ComputeLocalWidth();
         BuildingSurfacePanels rPanels = a_rSurface.Panels;
         float fPanelWidth = rPanels.PanelWidth;
-        Transform rSurfaceAccessoriesTransform = a_rSurface.Panels.transform;
-        Vector3 oLocalPosition = rSurfaceAccessoriesTransform.InverseTransformPoint(accessoryDraggingController.transform.position);
+        Transform rPanelsTransform = a_rSurface.Panels.transform;
+        Vector3 oLocalPosition = rPanelsTransform.InverseTransformPoint(accessoryDraggingController.transform.position);
         float fLocalAbscisse = oLocalPosition.x;
 
         //Case of roof left
@@ -57,6 +57,6 @@ public class DraggingConstraint_SurfacePanel : MonoBehaviour
         else
             oLocalPosition.x = fLocalAbscisse;
 
-        accessoryDraggingController.Accessory.transform.position = rSurfaceAccessoriesTransform.TransformPoint(oLocalPosition);
+        accessoryDraggingController.Accessory.transform.position = rPanelsTransform.TransformPoint(oLocalPosition);
     }
 }

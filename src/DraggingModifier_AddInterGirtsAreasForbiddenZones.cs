@@ -161,10 +161,10 @@ public class DraggingModifier_AddInterGirtsAreasForbiddenZones : AccessoryCompon
 		// The bay spans 0 to bayLength, so its centre is at half the length.
 		float fBayCenter = a_rBay.bayLength*0.5f;
 		
-		float fSBuildingLength = a_rBay.bayLength;
+		float fBayLength = a_rBay.bayLength;
 		
 		// Clamps the zone into the bay. With bay length 4, a zone centred at 3.5 with width 2 (2.5
 		// to 4.5) becomes centre 3.25, width 1.5.
-		gkSegment1DUtility.ClampSegmentInSegment_Center(fWidthCenter, fWidth, fBayCenter, fSBuildingLength, out a_fForbiddenZoneCenter, out a_fForbiddenZoneWidth);
+		gkSegment1DUtility.ClampSegmentInSegment_Center(fWidthCenter, fWidth, fBayCenter, fBayLength, out a_fForbiddenZoneCenter, out a_fForbiddenZoneWidth);
 	}
 }

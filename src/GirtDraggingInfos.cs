@@ -83,7 +83,7 @@ public class GirtDraggingInfos : DraggingInfos
 
 		oSnapMovement[ oSnapMovement.Count-1 ]	= fSnapMovement;
 		
-		// Snap on garland
+		// Snap on girt
 		SnapResult	oSnapResult_Bottom;
 		SnapResult	oSnapResult_Top;
 		
@@ -148,14 +148,14 @@ public class GirtDraggingInfos : DraggingInfos
 		if( rInterGirtsArea != null ) 
 		{
 			// This is the middle of the area; Bottom 1.0 and Top 2.0 give 1.5.
-			float		fCurrentPosition		= rInterGirtsArea.Bottom + ( rInterGirtsArea.Top-rInterGirtsArea.Bottom ) * 0.5f;
+			float		fAreaCenter		= rInterGirtsArea.Bottom + ( rInterGirtsArea.Top-rInterGirtsArea.Bottom ) * 0.5f;
 
 			float		fSnappedPosition;
 			
 			// Snaps only when the height is within the girt attachment distance of the middle.
 			if( SnapUtility.Snap(		m_fAttachementHeight, 
 										GirtAttachementDistance, 
-										fCurrentPosition, 
+										fAreaCenter, 
 										out fSnappedPosition ) == true ) 
 			{
 				a_fSnapMovement			= fSnappedPosition - m_fAttachementHeight;

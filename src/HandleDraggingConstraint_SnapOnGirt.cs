@@ -116,14 +116,14 @@ public class HandleDraggingConstraint_SnapOnGirt : HandleDraggingConstraint
 
 			List<float> rZones = WallFrames.Instance.GetSurfaceForbiddenZones( a_rContainingInterGirtsArea.Surface ).GetVerticalValues( a_rAccessory, fGirtsMinLimit, fGirtsMaxLimit );
 
-			float fAccessoryMin = a_rAccessory.transform.localPosition.y;
+			float fAccessoryCenter = a_rAccessory.transform.localPosition.y;
 
 			// Zones at or below the reference raise the floor, and zones at or above it lower the
 			// ceiling. A zone equal to the reference does both.
 			foreach ( float fZone in rZones )
 			{
-				UpdateBoundsInf( fZone, fAccessoryMin, ref fGirtsMinLimit );
-				UpdateBoundsSup( fZone, fAccessoryMin, ref fGirtsMaxLimit );
+				UpdateBoundsInf( fZone, fAccessoryCenter, ref fGirtsMinLimit );
+				UpdateBoundsSup( fZone, fAccessoryCenter, ref fGirtsMaxLimit );
 			}
 
 			float fSnap = a_rAccessory.draggingController.girtDraggingInfos.GirtAttachementDistance;
@@ -174,18 +174,18 @@ public class HandleDraggingConstraint_SnapOnGirt : HandleDraggingConstraint
 	{
 		float fHeight = 0.0f;
 
-		float fWidth = a_rAccessory.size.Width * 0.5f;
+		float fHalfWidth = a_rAccessory.size.Width * 0.5f;
 		Vector3 rLocalPos = a_rBay.transform.InverseTransformPoint( a_rAccessory.transform.position );
 
 		gkPolygon2D rPolygon = a_rBay.Polygon.polygon2D;
 
-		float fDroite = rLocalPos.x + fWidth;
-		float fHGauche = GetHeight( rPolygon, fDroite );
+		float fRight = rLocalPos.x + fHalfWidth;
+		float fRightHeight = GetHeight( rPolygon, fRight );
 
-		float fGauche = rLocalPos.x - fWidth;
-		float fHDroit = GetHeight( rPolygon, fGauche );
+		float fLeft = rLocalPos.x - fHalfWidth;
+		float fLeftHeight = GetHeight( rPolygon, fLeft );
 
-		fHeight = Mathf.Min( fHGauche, fHDroit );
+		fHeight = Mathf.Min( fRightHeight, fLeftHeight );
 
 		// The forbidden height under the gutter comes off the outline height.
 		if ( ForbiddenSpaceUnderGutter.IsSpaceUnderGutterForbidden( a_rAccessory.draggingController.surfaceDraggingInfos ) )

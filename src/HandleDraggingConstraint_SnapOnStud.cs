@@ -18,14 +18,14 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 
 		float fHalfWantedSize = a_fWantedSize * 0.5f;
 
-		float fSelectedLeftSidePositionX = a_rBay.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position ).x;
-		float fNewPositionMin = fSelectedLeftSidePositionX - fHalfWantedSize;
-		float fNewPositionMax = fSelectedLeftSidePositionX + fHalfWantedSize;
+		float fSelectedAccessoryPositionX = a_rBay.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position ).x;
+		float fNewPositionMin = fSelectedAccessoryPositionX - fHalfWantedSize;
+		float fNewPositionMax = fSelectedAccessoryPositionX + fHalfWantedSize;
 
 		float fConstrainedLeft = ConstrainPosition( fNewPositionMin, ESelectionHandleType.Left, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea );
 		float fConstrainedRight = ConstrainPosition( fNewPositionMax, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea );
 
-		float fHalfLimitedSize = Mathf.Min( fSelectedLeftSidePositionX - fConstrainedLeft, fConstrainedRight - fSelectedLeftSidePositionX );
+		float fHalfLimitedSize = Mathf.Min( fSelectedAccessoryPositionX - fConstrainedLeft, fConstrainedRight - fSelectedAccessoryPositionX );
 
 		fRes = fHalfLimitedSize * 2.0f;
 
@@ -40,14 +40,14 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 	}
 
 	/// <summary>
-	/// The wanted right position plus the width is constrained as a Right handle, then the width is
+	/// The wanted left position plus the width is constrained as a Right handle, then the width is
 	/// removed again. Example: wanted 3 and width 1 give 4; if that is clamped to 3.6, the result
 	/// is 2.6.
 	/// </summary>
-	public static float ComputeConstrainedPositionMax( float a_fWantedRight, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea )
+	public static float ComputeConstrainedPositionMax( float a_fWantedLeft, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea )
 	{
 		float fSelectedAccessoryWidth = a_rSelectedAccessory.size.Width;
-		float fRightWithConstraints = ConstrainPosition( a_fWantedRight + fSelectedAccessoryWidth, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea );
+		float fRightWithConstraints = ConstrainPosition( a_fWantedLeft + fSelectedAccessoryWidth, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea );
 
 		return fRightWithConstraints - fSelectedAccessoryWidth;
 	}
@@ -72,7 +72,7 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 	{
 		// The limits start half a column width in from each end of the bay, so handles stay off
 		// the end columns.
-		float fColumnWidth = Parameters_Columns.Instance.ColumnHalfWidth;
+		float fColumnHalfWidth = Parameters_Columns.Instance.ColumnHalfWidth;
 
 		if ( a_rContainingInterGirtsArea != null )
 		{
@@ -113,10 +113,10 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 				}
 			}
 
-			float fAccessoryMin = a_rBay.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position ).x;
+			float fAccessoryCenter = a_rBay.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position ).x;
 
-			float fLeft = fColumnWidth;
-			float fRight = a_rBay.Polygon.ComputeLocalWidth() - fColumnWidth;
+			float fLeft = fColumnHalfWidth;
+			float fRight = a_rBay.Polygon.ComputeLocalWidth() - fColumnHalfWidth;
 
 			List<SnapAnchor> rSnapAnchors = a_rContainingInterGirtsArea.Studs.Anchors;
 
@@ -136,10 +136,10 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 			{
 				if ( rSnapAnchor != rAccessorySnapAnchorIfStud )
 				{
-					UpdateBoundsInf( rSnapAnchor.Max, fAccessoryMin, ref fLeft );
-					UpdateBoundsInf( rSnapAnchor.Min, fAccessoryMin, ref fLeft );
-					UpdateBoundsSup( rSnapAnchor.Min, fAccessoryMin, ref fRight );
-					UpdateBoundsSup( rSnapAnchor.Max, fAccessoryMin, ref fRight );
+					UpdateBoundsInf( rSnapAnchor.Max, fAccessoryCenter, ref fLeft );
+					UpdateBoundsInf( rSnapAnchor.Min, fAccessoryCenter, ref fLeft );
+					UpdateBoundsSup( rSnapAnchor.Min, fAccessoryCenter, ref fRight );
+					UpdateBoundsSup( rSnapAnchor.Max, fAccessoryCenter, ref fRight );
 				}
 			}
 

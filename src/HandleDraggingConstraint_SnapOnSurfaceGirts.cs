@@ -75,7 +75,7 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 	{
 		if ( a_rInterGirtsAreaList != null )
 		{
-			float fAccessoryMin = a_rSurface.Origin.InverseTransformPoint( a_rSelectedAccessory.transform.position ).y;
+			float fAccessoryCenter = a_rSurface.Origin.InverseTransformPoint( a_rSelectedAccessory.transform.position ).y;
 			// The floor starts at 0 and the ceiling at the polygon height, both relative to the
 			// accessory's surface-local Y.
 			float fInfMin = 0.0f;
@@ -83,23 +83,23 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 
 			Vector3 vLocalPosition = a_rSelectedAccessory.transform.localPosition;
 			float fAccessoryAbscisse = vLocalPosition.x;
-			float fAccessoryWidth = a_rSelectedAccessory.size.Width * 0.5f;
-			float fAccessoryWidthLeft = fAccessoryAbscisse - fAccessoryWidth;
-			float fAccessoryWidthRight = fAccessoryAbscisse + fAccessoryWidth;
+			float fAccessoryHalfWidth = a_rSelectedAccessory.size.Width * 0.5f;
+			float fAccessoryWidthLeft = fAccessoryAbscisse - fAccessoryHalfWidth;
+			float fAccessoryWidthRight = fAccessoryAbscisse + fAccessoryHalfWidth;
 
 			List<SnapAnchor> rAnchors = new List<SnapAnchor>();
 
 			foreach ( InterGirtsArea rInterGirtsArea in a_rInterGirtsAreaList )
 			{
 				BuildingSurfaceBay rBay = rInterGirtsArea.Bay;
-				float fBayAbscisse = rBay.transform.localPosition.y;
+				float fBayLocalY = rBay.transform.localPosition.y;
 
 				Girt rBottomGirt = rInterGirtsArea.BottomGirt;
 				if ( rBottomGirt != null )
 				{
 					SnapAnchor rSnapAnchor = new SnapAnchor( rBottomGirt.Anchor );
 					// Each bay's girt anchor is offset by the bay's local Y before use.
-					rSnapAnchor.Offset( fBayAbscisse );
+					rSnapAnchor.Offset( fBayLocalY );
 
 					// The girt is always a snap target. It also bounds the handle when a standard
 					// stud under the girt overlaps the accessory width.
@@ -109,10 +109,10 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 					}
 					else
 					{
-						UpdateBoundsInf( rSnapAnchor.Max, fAccessoryMin, ref fInfMin );
-						UpdateBoundsInf( rSnapAnchor.Min, fAccessoryMin, ref fInfMin );
-						UpdateBoundsSup( rSnapAnchor.Max, fAccessoryMin, ref fSupMax );
-						UpdateBoundsSup( rSnapAnchor.Min, fAccessoryMin, ref fSupMax );
+						UpdateBoundsInf( rSnapAnchor.Max, fAccessoryCenter, ref fInfMin );
+						UpdateBoundsInf( rSnapAnchor.Min, fAccessoryCenter, ref fInfMin );
+						UpdateBoundsSup( rSnapAnchor.Max, fAccessoryCenter, ref fSupMax );
+						UpdateBoundsSup( rSnapAnchor.Min, fAccessoryCenter, ref fSupMax );
 
 						rAnchors.Add( rSnapAnchor );
 					}
@@ -124,10 +124,10 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 			// Frame zones both bound the handle and become snap targets.
 			foreach ( SnapAnchor rZone in rZones )
 			{
-				UpdateBoundsInf( rZone.Max, fAccessoryMin, ref fInfMin );
-				UpdateBoundsInf( rZone.Min, fAccessoryMin, ref fInfMin );
-				UpdateBoundsSup( rZone.Max, fAccessoryMin, ref fSupMax );
-				UpdateBoundsSup( rZone.Min, fAccessoryMin, ref fSupMax );
+				UpdateBoundsInf( rZone.Max, fAccessoryCenter, ref fInfMin );
+				UpdateBoundsInf( rZone.Min, fAccessoryCenter, ref fInfMin );
+				UpdateBoundsSup( rZone.Max, fAccessoryCenter, ref fSupMax );
+				UpdateBoundsSup( rZone.Min, fAccessoryCenter, ref fSupMax );
 			}
 
 			rAnchors.AddRange( rZones );

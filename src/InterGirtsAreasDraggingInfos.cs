@@ -62,20 +62,20 @@ public class InterGirtsAreasDraggingInfos : DraggingInfos
 			float						fAccessorySegmentMin	= 0f;
 			float						fAccessorySegmentMax	= 0f;
 
-			float						fAccessoryBottom		= rAccessory.transform.localPosition.y;
+			float						fAccessoryCenter		= rAccessory.transform.localPosition.y;
 
 			switch( interGirtsAreasSelectionMode ) 
 			{
 			case EInterGirtsAreasSelectionMode.All:
 				// The accessory's local height and size Height become a segment, so areas that
 				// meet any part of its span are selected.
-				gkSegment1DUtility.SegmentCenterToMinMax( fAccessoryBottom, rAccessory.size.Height, out fAccessorySegmentMin, out fAccessorySegmentMax );
+				gkSegment1DUtility.SegmentCenterToMinMax( fAccessoryCenter, rAccessory.size.Height, out fAccessorySegmentMin, out fAccessorySegmentMax );
 				break;
 				
 			case EInterGirtsAreasSelectionMode.Horizontal:
 				// The segment has zero length, so only areas crossing that single height (within
 				// tolerance) are selected.
-				fAccessorySegmentMin		= fAccessoryBottom;
+				fAccessorySegmentMin		= fAccessoryCenter;
 				fAccessorySegmentMax		= fAccessorySegmentMin;
 				break;
 			}

@@ -149,20 +149,20 @@ public class PricingDocumentGenerator : MonoBehaviour
         oProjectElement.SetAttribute("type", "ECOBUILD");
         oProjectElement.SetAttribute("customOffice", string.Empty);
 
-        XmlElement oTempXmlElement = AddObject("loads", oProjectElement);
-        XmlElement oECSnowLoadElement = AddObject("ECSnowLoad", oTempXmlElement);
+        XmlElement oLoadsElement = AddObject("loads", oProjectElement);
+        XmlElement oECSnowLoadElement = AddObject("ECSnowLoad", oLoadsElement);
         oECSnowLoadElement.SetAttribute("snowLoad", Parameter("SnowLoad"));
 
         XmlElement oOutputDescriptionElement = AddElement("outputDescription", oECSnowLoadElement);
         oOutputDescriptionElement.InnerText = "LL=  0.30kN/m2; Alt= 200 m";
 
-        XmlElement oECWindLoadElement = AddObject("ECWindLoad", oTempXmlElement);
+        XmlElement oECWindLoadElement = AddObject("ECWindLoad", oLoadsElement);
         oECWindLoadElement.SetAttribute("windLoad", Parameter("WindLoad"));
 
         oOutputDescriptionElement = AddElement("outputDescription", oECWindLoadElement);
         oOutputDescriptionElement.InnerText = "WL=  0.40kN/m2;";
 
-		XmlElement oECSeismicLoadElement = AddObject("ECSeismicLoad", oTempXmlElement);
+		XmlElement oECSeismicLoadElement = AddObject("ECSeismicLoad", oLoadsElement);
 		oECSeismicLoadElement.SetAttribute("altitude", Parameter("Altitude"));
 		oECSeismicLoadElement.SetAttribute("ag", "0.000");
 		oECSeismicLoadElement.SetAttribute("buildingImportance", "1");
@@ -420,7 +420,7 @@ public class PricingDocumentGenerator : MonoBehaviour
         oFrame.SetAttribute("rafterDoubleWelds", "no");
 
         string oColumnType = GetColumnType(a_rSurface);
-        float iEaveHeight = GetEaveHeight(a_rSurface);
+        float fEaveHeight = GetEaveHeight(a_rSurface);
 
         int iBayIndex = -1;
         foreach (BuildingSurfaceBay rBay in a_rSurface.Bays.BayList)
@@ -434,7 +434,7 @@ public class PricingDocumentGenerator : MonoBehaviour
             }
             else
             {
-                AddColumn(rBay, oColumnType, iEaveHeight, oFrame);
+                AddColumn(rBay, oColumnType, fEaveHeight, oFrame);
             }
         }
     }
@@ -652,14 +652,14 @@ public class PricingDocumentGenerator : MonoBehaviour
 
         foreach (Accessory rAccessory in rAccessories)
         {
-            string a_oAccessoryType = rAccessory.accessoryParameters.AccessoryParameters.accessoryName;
+            string oAccessoryType = rAccessory.accessoryParameters.AccessoryParameters.accessoryName;
             XmlElement oAccessoryXmlElement = AddObject("Accessory", a_rParentXmlElement);
             oAccessoryXmlElement.SetAttribute("publicationInEcho", "Y");
-            oAccessoryXmlElement.SetAttribute("type", a_oAccessoryType);
+            oAccessoryXmlElement.SetAttribute("type", oAccessoryType);
 
             oAccessoryXmlElement.SetAttribute("inputHeight", rAccessory.size.Height.ToString(CultureInfo.InvariantCulture));
             oAccessoryXmlElement.SetAttribute("inputWidth", rAccessory.size.Width.ToString(CultureInfo.InvariantCulture));
-            oAccessoryXmlElement.SetAttribute("quantity", rAccessoryTypesOccurances[a_oAccessoryType].ToString());
+            oAccessoryXmlElement.SetAttribute("quantity", rAccessoryTypesOccurances[oAccessoryType].ToString());
 
             AddSubComponent(rAccessory, rAccessoryToSurfaceLookup[rAccessory], oAccessoryXmlElement);
         }

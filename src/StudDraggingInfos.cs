@@ -60,21 +60,21 @@ public class StudDraggingInfos : DraggingInfos
 		m_fAttachementAbscisse			= rBay.transform.InverseTransformPoint( accessoryDraggingController.Accessory.transform.position ).x;
 		
 		bool				bSnapOnCenter;
-		float				fSnapMovementNorm		= 0f;
+		float				fCenterSnapMovement		= 0f;
 
 		bSnapOnCenter		= false;
 		// A forced update never snaps on the centre.
 		if( !a_bForced ) 
 		{
-			bSnapOnCenter		= SnapOnCenter( out fSnapMovementNorm );
+			bSnapOnCenter		= SnapOnCenter( out fCenterSnapMovement );
 		}
 
 		SnapResult			oSnapResult_Left;
 		SnapResult			oSnapResult_Right;
-		float				fSnapMovementAbs		= 0f;
+		float				fStudsSnapMovement		= 0f;
 		bool				bSnapOnStuds			= SnapOnStud( out oSnapResult_Left, 
 																	out oSnapResult_Right, 
-																	out fSnapMovementAbs );
+																	out fStudsSnapMovement );
 
 		if( bSnapOnCenter == true || bSnapOnStuds == true ) 
 		{
@@ -86,24 +86,24 @@ public class StudDraggingInfos : DraggingInfos
 			{
 				// The smaller absolute movement wins; on a tie the studs win because the
 				// comparison is strict.
-				if( Mathf.Abs( fSnapMovementNorm ) <  Mathf.Abs( fSnapMovementAbs ) ) 
+				if( Mathf.Abs( fCenterSnapMovement ) <  Mathf.Abs( fStudsSnapMovement ) ) 
 				{
-					fSnapMovement		= fSnapMovementNorm;
+					fSnapMovement		= fCenterSnapMovement;
 					m_bSnappedOnCenter	= true;
 				}
 				else 
 				{
-					fSnapMovement		= fSnapMovementAbs;
+					fSnapMovement		= fStudsSnapMovement;
 				}
 			}
 			else if( bSnapOnCenter ) 
 			{
-				fSnapMovement		= fSnapMovementNorm;
+				fSnapMovement		= fCenterSnapMovement;
 				m_bSnappedOnCenter	= true;
 			}
 			else if( bSnapOnStuds ) 
 			{
-				fSnapMovement		= fSnapMovementAbs;
+				fSnapMovement		= fStudsSnapMovement;
 			}
 			
 			m_fAttachementAbscisse		+= fSnapMovement;

@@ -66,19 +66,19 @@ public class SurfaceStudsDraggingInfos : DraggingInfos
 		fSurfaceLeft			-= fBaseWidthExention;
 		fSurfaceRight			+= fBaseWidthExention;
 
-		float				fSnapMovementNorm				= 0f;
+		float				fCenterSnapMovement				= 0f;
 
 		bool				bSnapOnCenter					= false;
 		// A forced update never snaps on a centre.
 		if( !a_bForced ) 
 		{
-			bSnapOnCenter			= SnapOnCenter( fSurfaceLeft, fSurfaceRight, out fSnapMovementNorm );
+			bSnapOnCenter			= SnapOnCenter( fSurfaceLeft, fSurfaceRight, out fCenterSnapMovement );
 		}
 		
 		SnapResult		oSnapResult_Left;
 		SnapResult		oSnapResult_Right;
-		float			fSnapMovementAbs				= 0f;
-		bool			bSnapOnStuds					= SnapOnStuds( fSurfaceLeft, fSurfaceRight, out oSnapResult_Left, out oSnapResult_Right, out fSnapMovementAbs );
+		float			fStudsSnapMovement				= 0f;
+		bool			bSnapOnStuds					= SnapOnStuds( fSurfaceLeft, fSurfaceRight, out oSnapResult_Left, out oSnapResult_Right, out fStudsSnapMovement );
 		
 		if( bSnapOnCenter == true || bSnapOnStuds == true ) 
 		{
@@ -90,24 +90,24 @@ public class SurfaceStudsDraggingInfos : DraggingInfos
 			{
 				// The smaller absolute movement wins; on a tie the studs win because the
 				// comparison is strict.
-				if( Mathf.Abs( fSnapMovementNorm ) <  Mathf.Abs( fSnapMovementAbs ) ) 
+				if( Mathf.Abs( fCenterSnapMovement ) <  Mathf.Abs( fStudsSnapMovement ) ) 
 				{
-					fSnapMovement		= fSnapMovementNorm;
+					fSnapMovement		= fCenterSnapMovement;
 					m_bSnappedOnCenter	= true;
 				}
 				else 
 				{
-					fSnapMovement		= fSnapMovementAbs;
+					fSnapMovement		= fStudsSnapMovement;
 				}
 			}
 			else if( bSnapOnCenter ) 
 			{
-				fSnapMovement		= fSnapMovementNorm;
+				fSnapMovement		= fCenterSnapMovement;
 				m_bSnappedOnCenter	= true;
 			}
 			else if( bSnapOnStuds ) 
 			{
-				fSnapMovement		= fSnapMovementAbs;
+				fSnapMovement		= fStudsSnapMovement;
 			}
 			
 			m_fAttachementAbscisse	+= fSnapMovement;

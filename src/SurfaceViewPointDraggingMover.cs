@@ -59,10 +59,10 @@ public class SurfaceViewPointDraggingMover : MonoBehaviour {
 	
 	private void UpdateDragging() {
 		BuildingSurface oEditedSurface = ModeManager.Instance.EditedSurface;
-		Vector3 f3LastDraggingTouchPositionLocalToSurface = ComputeSurfaceTouchLocalPosition( oEditedSurface, draggingHandle.DraggingPosition );
+		Vector3 f3CurrentDraggingTouchPositionLocalToSurface = ComputeSurfaceTouchLocalPosition( oEditedSurface, draggingHandle.DraggingPosition );
 		// The movement is the previous point minus the current one, so the view point moves
 		// against the finger and the surface appears to follow it.
-		MoveOnSurface( oEditedSurface, f3LastDraggingTouchPositionLocalToSurface, m_f3LastDraggingTouchPositionLocalToSurface );
+		MoveOnSurface( oEditedSurface, f3CurrentDraggingTouchPositionLocalToSurface, m_f3LastDraggingTouchPositionLocalToSurface );
 	}
 	
 	private void MoveOnSurface( BuildingSurface a_rSurface, Vector3 a_f3SurfacePosition_Begin, Vector3 a_f3SurfacePosition_End ) {

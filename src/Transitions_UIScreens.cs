@@ -37,10 +37,10 @@ public class Transitions_UIScreens : MonoBehaviour {
 		private void Show(bool a_bComeback) {
 			Activate();
 
-			float m_fTransitionPercent = m_oPassThroughTransition.TransitionPercent;
+			float fTransitionPercent = m_oPassThroughTransition.TransitionPercent;
 			// The start point is only snapped when the transition is at rest at either end. If it
 			// is interrupted mid-way, it continues from its current percent without a jump.
-			if (m_fTransitionPercent <= 0 || m_fTransitionPercent >= 1) {
+			if (fTransitionPercent <= 0 || fTransitionPercent >= 1) {
 				if (a_bComeback) {
 					m_oPassThroughTransition.TransitionPercent = 1;
 				}
