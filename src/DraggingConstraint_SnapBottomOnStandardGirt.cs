@@ -70,7 +70,6 @@ public class DraggingConstraint_SnapBottomOnStandardGirt : AccessoryComponent
     /// </summary>
     public bool SnapBottom(float a_fBottom, float a_fHeight, out float a_fSnappedBottom)
     {
-        float fAccessoryHeight = a_fHeight;
         List<float> listStandardGirtsHeights = StandardGirtsHeights.Instance.GetStandardGirtsHeights(surfaceDragger.Surface.surfaceType);
         List<float> listPossibleHeights = new List<float>();
 
@@ -83,7 +82,7 @@ public class DraggingConstraint_SnapBottomOnStandardGirt : AccessoryComponent
         {
             // A girt qualifies only if the accessory's top stays under the surface outline at both
             // side edges.
-            float fFarestPointHeight = fHeight + fAccessoryHeight;
+            float fFarestPointHeight = fHeight + a_fHeight;
             if (fFarestPointHeight <= fSurfaceHeight)
             {
                 listPossibleHeights.Add(fHeight);

@@ -274,9 +274,7 @@ public class SurfaceDraggingInfos : MonoBehaviour
 
 		oPosition					= BuildingSurfaces.Instance.transform.InverseTransformPoint( oPosition );
 
-		Vector3		oPositionInSurfaceSpace = oPosition;
-
-		if( gkSegment3DUtility.PointToSegmentDistance( oPositionInSurfaceSpace, rRidgePole.Begin, rRidgePole.End ) <= ridgePoleSnapDistance ) 
+		if( gkSegment3DUtility.PointToSegmentDistance( oPosition, rRidgePole.Begin, rRidgePole.End ) <= ridgePoleSnapDistance ) 
 		{
 			return true;
 		}

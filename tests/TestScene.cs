@@ -39,11 +39,10 @@ public class TestScene {
   }
 
   /// <summary>
-  /// A new window held at the pointer over (X, Y) of the edited surface, not released.
+  /// A new accessory of the type held at the pointer over (X, Y) of the edited surface, not released.
   /// </summary>
   public Accessory Hold(string a_sType, float a_fX, float a_fY) {
-    Scene rScene = scene;
-    Accessory rAccessory = AccessoryFactory.Instance.CreateAccessory(rScene.prefabs[a_sType], rScene.iconAnchor);
+    Accessory rAccessory = AccessoryFactory.Instance.CreateAccessory(scene.prefabs[a_sType], scene.iconAnchor);
     EngineHost.RunFrame(0.03f);
     MoveHeld(rAccessory, a_fX, a_fY, true);
     return rAccessory;
